@@ -1,0 +1,328 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.WindowsCE.Forms;
+using Dbasic.EnhancedControls;
+using Dbasic.EnhancedControls.QuickReports;
+using Dbasic.EnhancedControls.Crypt;
+using Dbasic.EnhancedControls.DataView;
+using Dbasic.EnhancedControls.LocalNotification;
+using Dbasic.EnhancedControls.SerialPort;
+using Dbasic.FTPDeviceLib;
+using Dbasic.GPSLib;
+using Dbasic.FMODLib.FMOD;
+using Dbasic.dzHWLib;
+using System.Data;
+namespace Dbasic
+{
+	public partial class b4p
+	{
+		private string __main_timer2_tick1()
+		{
+			string umbral = "";
+			string distancia = "";
+			string velAlarma = "";
+			string Lat2_1 = "";
+			string activo = "";
+			string Lon1_1 = "";
+			string tipoDato = "";
+			string disTexto2 = "";
+			string Lon2_lon = "";
+			string disTexto = "";
+			string Lat1_1 = "";
+			string distNueva = "";
+			string rbo = "";
+			string filtro = "";
+			string i = "";
+			string Lon2_1 = "";
+			string Lat2_lat = "";
+			string distAnterior = "";
+			int callErrorNum = 0;
+			double tipoFin;
+			double tipoPos;
+			double buscaFin;
+			double buscaPos;
+			double distFin;
+			double distPos;
+			double borraFin;
+			double borraPos;
+			double alarmaFin;
+			double alarmaPos;
+			try
+			{
+				if (err__main_timer2_tick1 > 0)
+				{
+					umbral = localVars[0];
+					distancia = localVars[1];
+					velAlarma = localVars[2];
+					Lat2_1 = localVars[3];
+					activo = localVars[4];
+					Lon1_1 = localVars[5];
+					tipoDato = localVars[6];
+					disTexto2 = localVars[7];
+					Lon2_lon = localVars[8];
+					disTexto = localVars[9];
+					Lat1_1 = localVars[10];
+					distNueva = localVars[11];
+					rbo = localVars[12];
+					filtro = localVars[13];
+					i = localVars[14];
+					Lon2_1 = localVars[15];
+					Lat2_lat = localVars[16];
+					distAnterior = localVars[17];
+					if (err__main_timer2_tick1 == 1)
+					{
+						err__main_timer2_tick1 = 0;
+						(__main_timer2).Enabled = Boolean.Parse(("true").ToLower(cul));
+						return "";
+					}
+				}
+				callErrorNum = 1;
+				Application.DoEvents ();
+
+				if (((__main_gps1).Status == "V") || ((__main_gps1).SpeedOverGround == "") || ((__main_gps1).SpeedOverGround == "0") || ((__main_gps1).Altitude == "") || (((__main_gps1).DecimalLatitude).ToString(cul) == "") || (((__main_gps1).DecimalLongitude).ToString(cul) == "") || Double.Parse((__main_gps1).SpeedOverGround, cul)<3)
+				{
+					return "";
+				}
+				if (((__main_serial1).CommPort).ToString(cul) == "false" ) {
+				return "";}
+				Lat2_lat= ((__main_gps1).DecimalLatitude).ToString(cul);
+				Lon2_lon= ((__main_gps1).DecimalLongitude).ToString(cul);
+				rbo= (__main_gps1).CourseOverGround;
+				(__main_timer2).Enabled = Boolean.Parse(("false").ToLower(cul));
+				if (LCompareEqual(var__main_contadortick2 , "5"))
+				{
+				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>=0) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=45)){
+				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lat1_1= Lat2_lat;
+				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				} else {
+				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>315) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=360)){
+				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lat1_1= Lat2_lat;
+				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				} else {
+				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>45) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=135)){
+				Lon1_1= Lon2_lon;
+				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lat1_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				} else {
+				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>135) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=225)){
+				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lat1_1= Lat2_lat;
+				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				} else {
+				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>225) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=315)){
+				Lon1_1= Lon2_lon;
+				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				Lat1_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				}}}}}
+				htControls.Remove("__main_qrysystem");
+				__main_qrysystem =new B4PSQL.Command("",__main_dbsystem.Value);
+				htControls.Add("__main_qrysystem",__main_qrysystem);
+				if(!CEnhancedObject.htShemotAzamim .Contains(__main_qrysystem))
+					{
+				CEnhancedObject.htShemotAzamim .Add(__main_qrysystem, "__main_qrysystem");}
+				(__main_qrysystem).CommandText = "SELECT ID, LATITUD, LONGITUD, VEL, RUMBO, 'C17' as CARRETERA, '0' as KM, TIPO, ESPECIAL, DISTANCIA FROM RADARES WHERE (LATITUD BETWEEN " + (Math.Min(((Lat1_1=="") ? 0 : Double.Parse(Lat1_1, cul)), ((Lat2_1=="") ? 0 : Double.Parse(Lat2_1, cul)))).ToString(cul) + " AND " + (Math.Max(((Lat1_1=="") ? 0 : Double.Parse(Lat1_1, cul)), ((Lat2_1=="") ? 0 : Double.Parse(Lat2_1, cul)))).ToString(cul) + ")";
+				if (((((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)))<0) && ((((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))<0)){
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
+				} else {
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
+				}
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND TIPO IN(");
+				i= "0";
+				tipoFin= 14;
+				tipoPos= Double.Parse(i, cul);
+				while (tipoPos<=tipoFin) {
+				activo= ((String[,])var__main_puntop)[(int)((i=="") ? 0 : Double.Parse(i, cul)), 0];
+				if (LCompareEqual((activo==null) ? "" : activo, "1")) {
+				if (__main_qrysystem.CommandText.EndsWith("IN(")) {
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "'" + (((i=="") ? 0 : Double.Parse(i, cul))+1).ToString(cul) + "'");
+				} else {
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + ", '" + (((i=="") ? 0 : Double.Parse(i, cul))+1).ToString(cul) + "'");
+				}}
+				tipoPos= tipoPos+1;
+				i= tipoPos.ToString(cul);
+				} 
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + ")");
+				htControls.Remove("__main_dssystem");
+				__main_dssystem =new B4PSQL.DataReader();
+				htControls.Add("__main_dssystem",__main_dssystem);
+				if(!CEnhancedObject.htShemotAzamim .Contains(__main_dssystem))
+					{
+				CEnhancedObject.htShemotAzamim .Add(__main_dssystem, "__main_dssystem");}
+				(__main_dssystem).Value = (__main_qrysystem).ExecuteReader();
+				(__main_temp).Enabled = Boolean.Parse(("false").ToLower(cul));
+				if ((((__main_dssystem).IsDBNull(0)).ToString(cul)).ToLower(cul) == "false") {
+				while ((((__main_dssystem).ReadNextRow()).ToString(cul)).ToLower(cul) == "true") {filtro= "false";
+				i= "0";
+				buscaFin= ((__main_temp).dataTable.DefaultView.Count-1);
+				buscaPos= Double.Parse(i, cul);
+				while (buscaPos<=buscaFin) {
+				if ((string)__main_temp.GetCell("ID", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == __main_dssystem.GetValue(0)){
+				filtro= "true";
+				break;}
+				buscaPos= buscaPos+1;
+				i= buscaPos.ToString(cul);
+				} 
+				if (LCompareEqual(filtro,"false")) {
+				distancia= (__main_calcular_distancia(Lat2_lat, Lon2_lon, __main_dssystem.GetValue(1), __main_dssystem.GetValue(2)));
+				if (((distancia=="") ? 0 : Double.Parse(distancia, cul))<=10) {
+				disTexto= ((String[])var__main_dis)[1];
+				tipoDato= ((String[,])var__main_puntop)[(int)(Double.Parse(__main_dssystem.GetValue(7), cul)-1), 2];
+				__main_temp.AddRow (__main_dssystem.GetValue(0), __main_dssystem.GetValue(1), __main_dssystem.GetValue(2), __main_decryptit (
+				__main_dssystem.GetValue(3)), __main_decryptit (__main_dssystem.GetValue(4)), __main_dssystem.GetValue(5), 
+				__main_dssystem.GetValue(6), __main_dssystem.GetValue(7), distancia, "0", __main_dssystem.GetValue(8),
+				__main_dssystem.GetValue(9), (Math.Floor ((disTexto==null) ? 0 : Double.Parse((disTexto=="") ? "0" : disTexto, cul))).ToString(cul), "N", (tipoDato==null) ? "" : tipoDato); };
+				} 
+				} 
+				} 
+				__main_dssystem.Close ();var__main_contadortick2= "0";
+				} else {
+				var__main_contadortick2 = (((((var__main_contadortick2=="") ? 0 : Double.Parse(var__main_contadortick2, cul)))+1)).ToString(cul);}
+				i= "0";
+				distFin= ((__main_temp).dataTable.DefaultView.Count-1);
+				distPos= Double.Parse(i, cul);
+				while (distPos<=distFin) {
+				distAnterior= (string)__main_temp.GetCell("Dst", (int)((i=="") ? 0 : Double.Parse(i, cul)), true);
+				distNueva= (__main_calcular_distancia(Lat2_lat, Lon2_lon, (string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true)));
+				if (((distAnterior=="") ? 0 : Double.Parse(distAnterior, cul))<((distNueva=="") ? 0 : Double.Parse(distNueva, cul))){
+				__main_temp.SetCell("X", (int)((i=="") ? 0 : Double.Parse(i, cul)), "1");
+				} else {
+				__main_temp.SetCell("Dst", (int)((i=="") ? 0 : Double.Parse(i, cul)), distNueva);
+				disTexto2= ((String[])var__main_dis)[1];
+				__main_temp.SetCell("DR", (int)((i=="") ? 0 : Double.Parse(i, cul)), (Math.Floor ((disTexto2==null) ? 0 : Double.Parse((disTexto2=="") ? "0" : disTexto2, cul))).ToString(cul));};
+				distPos= distPos+1;
+				i= distPos.ToString(cul);
+				} 
+				Lat2_lat= "0";
+				while (LCompareEqual(Lat2_lat,"0")) {Lat2_lat= "1";
+				i= "0";
+				borraFin= ((__main_temp).dataTable.DefaultView.Count-1);
+				borraPos= Double.Parse(i, cul);
+				while (borraPos<=borraFin) {
+				if ((string)__main_temp.GetCell("X", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "1") {
+				__main_temp.dataTable.DefaultView[(int)((i=="") ? 0 : Double.Parse(i, cul))].Delete();
+				__main_temp.dataTable.AcceptChanges ();
+				Lat2_lat= "0";
+				break;}
+				borraPos= borraPos+1;
+				i= borraPos.ToString(cul);
+				} 
+				} 
+				filtro= "false";
+				if (LCompareEqual(var__main_autospeed,"N")) {
+				velAlarma = "1";
+				} else {
+				if ((__main_lbltipovel).Text == "Km/h") {
+				if ((Double.Parse((__main_vel).Text, cul)>0) && (Double.Parse((__main_vel).Text, cul)<=50)){
+				velAlarma = "3";
+				} else {
+				if ((Double.Parse((__main_vel).Text, cul)>50) && (Double.Parse((__main_vel).Text, cul)<=80)){
+				velAlarma = "2";
+				} else {
+				velAlarma = "1";}}
+				} else {
+				if ((__main_lbltipovel).Text == "Millas") {
+				if ((Double.Parse((__main_vel).Text, cul)>0) && (Double.Parse((__main_vel).Text, cul)<=31)){
+				velAlarma = "3";
+				} else {
+				if ((Double.Parse((__main_vel).Text, cul)>31) && (Double.Parse((__main_vel).Text, cul)<=50)){
+				velAlarma = "2";
+				} else {
+				velAlarma = "1";
+				}}
+				} else {
+				if ((Double.Parse((__main_vel).Text, cul)>0) && (Double.Parse((__main_vel).Text, cul)<=27)){
+				velAlarma = "3";
+				} else {
+				if ((Double.Parse((__main_vel).Text, cul)>27) && (Double.Parse((__main_vel).Text, cul)<=43)){
+				velAlarma = "2";
+				} else {
+				velAlarma = "1";}}};}}
+				i= "0";
+				alarmaFin= ((__main_temp).dataTable.DefaultView.Count-1);
+				alarmaPos= Double.Parse(i, cul);
+				while (alarmaPos<=alarmaFin) {
+				double distMetros= ((double)__main_temp.GetCell("Dst", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))*1000;
+				umbral= ((String[,])var__main_puntop)[(int)(((double)__main_temp.GetCell("Tipo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))-1), 1];
+				if (distMetros<=((umbral==null) ? 0 : Double.Parse((umbral=="") ? "0" : umbral, cul))/((velAlarma=="") ? 0 : Double.Parse(velAlarma, cul))) {
+				if ((((double)__main_temp.GetCell("Dst", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))*1000)>30) {
+				if ((string)__main_temp.GetCell("Mute", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "N") {
+				if ((string)__main_temp.GetCell("ESP", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "N") {
+				if ((string)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "360") {
+				__main_activar_alarma_gps ((string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), i);
+				filtro= "true";
+				break;
+				}
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>0)) {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))) && __main_doble_rumbo(i) == "true") {
+				filtro= "true";
+				break;
+				}
+				} else {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<360)) {
+				if (((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))<=360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) || ((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-360>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))))) {
+				if (__main_doble_rumbo(i) == "true") {
+				filtro= "true";
+				break;
+				}}
+				} else {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>0) && (((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))) && __main_doble_rumbo(i) == "true") {
+				filtro= "true";
+				break;
+				}}}
+				} else {
+				if ((string)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "360") {
+				__main_activar_alarma_gps ((string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), i);
+				filtro= "true";
+				break;
+				}
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))>0)) {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) {
+				__main_activar_alarma_gps ((string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), i);
+				filtro= "true";
+				break;
+				}
+				} else {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))>360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<360)) {
+				if (((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))<=360) && (Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) || ((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))-360>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))))) {
+				__main_activar_alarma_gps ((string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), i);
+				filtro= "true";
+				break;
+				}
+				} else {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))>0)) {
+				if (((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))+((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) || (360+Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))-((var__main_filtro2_escaneo=="") ? 0 : Double.Parse(var__main_filtro2_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) {
+				__main_activar_alarma_gps ((string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), i);
+				filtro= "true";
+				break;
+				}}}}}}}}
+				alarmaPos= alarmaPos+1;
+				i= alarmaPos.ToString(cul);
+				} 
+				if (LCompareEqual(filtro,"false")) {
+				(__main_temp).Refresh ();
+				(__main_temp).Enabled = Boolean.Parse(("true").ToLower(cul));
+				(__main_timer2).Enabled = Boolean.Parse(("true").ToLower(cul));
+				}
+				return "";
+			} 
+			catch (Exception ex)
+			{
+				 if (callErrorNum > 0) {
+					lastError = ex;
+					err__main_timer2_tick1 = callErrorNum;
+					localVars = new string[] { umbral, distancia, velAlarma, Lat2_1, activo, Lon1_1, tipoDato, disTexto2, Lon2_lon, disTexto, Lat1_1, distNueva, rbo, filtro, i, Lon2_1, Lat2_lat, distAnterior };
+					return __main_timer2_tick1();
+				 }
+				  ShowError (ex, "__main_timer2_tick1");
+				 return "";
+			}
+		}
+	}
+}

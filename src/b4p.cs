@@ -1,0 +1,281 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using Dbasic.EnhancedControls;
+using System.Drawing;
+using System.IO;
+
+namespace Dbasic{
+public partial class b4p{
+private string __main_timer1_tick2(){
+string loc_temp_s="";
+string loc_temp_es="";
+string loc_temp_f="";
+string loc_temp_vd="";
+string loc_temp_vn="";
+int error_n=0;
+try{
+if(err__main_timer1_tick2>0){
+loc_temp_vn=localVars[4];
+loc_temp_vd=localVars[3];
+loc_temp_f=localVars[2];
+loc_temp_es=localVars[1];
+loc_temp_s=localVars[0];
+if(err__main_timer1_tick2==1){
+err__main_timer1_tick2=0;
+htControls.Remove("__main_fmod1");
+__main_fmod1=new FMOD.FMOD();
+htControls.Add("__main_fmod1", __main_fmod1);
+if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
+__main_fmod1.Play(b4pdir+"\\sinGPS.wav");
+__main_hardware.KeepAlive();
+return "";
+}
+}error_n=1;
+Application.DoEvents();
+if(__main_gpsdrv.SatelliteUsedCount>2.0){
+var__main_actsat="true";
+var__main_heperdidoelsatelite="0";
+if(LCompareEqual(var__main_actgps,"true")||LCompareEqual(var__main_aviso_activo,"true")){
+__main_panel1.Visible=("false".ToLower(cul))=="true";
+}
+else{
+__main_panel1.Visible=("true".ToLower(cul))=="true";
+}
+if(__main_gpsdrv.SatelliteUsedCount<=16&&(__main_gpsdrv.SatelliteUsedCount.ToString(cul))!="00"){
+__main_label1.Text=" Sat. :"+(__main_gpsdrv.SatelliteUsedCount.ToString(cul));
+}
+else{
+__main_sin_satelites();
+}
+__main_lat.Text=Other.SubString((__main_gpsdrv.Latitude.ToString(cul)),0,(int)(9.0));
+__main_lon.Text=Other.SubString((__main_gpsdrv.Longitude.ToString(cul)),0,(int)(8.0));
+if((__main_gpsdrv.Heading.ToString(cul))==(__main_gpsdrv.InvalidData.ToString(cul))){
+__main_rumbo.Text="";
+}
+else{
+__main_rumbo.Text=(__main_dirrumbo(__main_gpsdrv.Heading.ToString(cul)))+((((loc_temp_f="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Heading)).ToString(loc_temp_f,cul):((int)((double)(__main_gpsdrv.Heading))).ToString(loc_temp_f,cul)));
+if(__main_gpsdrv.Speed>3.0){
+__main_rotate(__main_gpsdrv.Heading.ToString(cul));
+}
+}
+if((__main_gpsdrv.Speed.ToString(cul))==(__main_gpsdrv.InvalidData.ToString(cul))){
+__main_vel.Text="0";
+var__main_aviso_activo="false";
+}
+else{
+if(LCompareEqual(var__main_tipo_vel,"1")){
+__main_vel.Text=(((loc_temp_es="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*(double)(1.852)).ToString(loc_temp_es,cul):(((int)((__main_gpsdrv.Speed)*(double)(1.852)))).ToString(loc_temp_es,cul));
+}
+else if(LCompareEqual(var__main_tipo_vel,"2")){
+__main_vel.Text=(((loc_temp_s="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*(double)(1.151)).ToString(loc_temp_s,cul):(((int)((__main_gpsdrv.Speed)*(double)(1.151)))).ToString(loc_temp_s,cul));
+}
+else if(LCompareEqual(var__main_tipo_vel,"3")){
+__main_vel.Text=(((loc_temp_vn="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Speed)).ToString(loc_temp_vn,cul):((int)((double)(__main_gpsdrv.Speed))).ToString(loc_temp_vn,cul));
+}
+if((!LCompareEqual(var__main_limitador_vel,"0"))&&(LCompareEqual(var__main_actgps,"false"))){
+if((Double.Parse(__main_vel.Text,cul))>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100&&LCompareEqual(var__main_aviso_activo,"false")){
+var__main_aviso_activo="true";
+Other.Sound(Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_vel));
+__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+__main_vel.ForeColor=Color.FromArgb(unchecked((int)0xFFFF0000));
+__main_imgsignal.BringToFront();
+__main_imgsignal.MyBitmap=Other.GetBitmapFromString(__main_imagelist1[2]);
+__main_imgsignal.Text=var__main_limitador_vel;
+__main_imgsignal.Visible=("true".ToLower(cul))=="true";
+__main_panel1.Visible=("false".ToLower(cul))=="true";
+}
+else if((Double.Parse(__main_vel.Text,cul)>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100)&&LCompareEqual(var__main_aviso_activo,"true")){
+}
+else if(Double.Parse(__main_vel.Text,cul)<=(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul))/100)){
+__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+__main_vel.ForeColor=Color.FromArgb(unchecked((int)0xFF000000));
+var__main_aviso_activo="false";
+__main_imgsignal.Visible=("false".ToLower(cul))=="true";
+}
+}
+}
+if((__main_gpsdrv.Time.ToString(cul))!=(__main_gpsdrv.InvalidData.ToString(cul))){
+loc_temp_vd=(new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(dateFormat,cul);
+loc_temp_vd=(Other.SubString(loc_temp_vd,0,(int)(6.0)))+(Other.SubString(loc_temp_vd,(int)(8.0),(int)(2.0)));
+__main_fecha.Text=loc_temp_vd;
+if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))>24.0){
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
+}
+else{
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);
+}
+if(LCompareEqual(loc_temp_vd,"24")){
+loc_temp_vd="00";
+}
+}
+loc_temp_vd=loc_temp_vd+":"+(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)));
+__main_hora.Text=loc_temp_vd;
+if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)))=="00"&&LCompareEqual(var__main_aviso_hora,"1")){
+if(LCompareEqual(var__main_avisado_hora,"false")){
+Other.Sound(Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_hora));
+var__main_avisado_hora="true";
+}
+}
+else if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)))=="01"&&LCompareEqual(var__main_aviso_hora,"1")){
+var__main_avisado_hora="false";
+}
+}
+else{
+var__main_heperdidoelsatelite=((((var__main_heperdidoelsatelite)=="")?0:Double.Parse(var__main_heperdidoelsatelite,cul))+1.0).ToString(cul);
+if(LCompareEqual(var__main_actsat,"true")){
+if((((var__main_heperdidoelsatelite)=="")?0:Double.Parse(var__main_heperdidoelsatelite,cul))>2.0){
+__main_sin_satelites();
+if(LCompareEqual(var__main_estoysonando,"true")){
+var__main_estoysonando="false";
+htControls.Remove("__main_fmod1");
+__main_fmod1=new FMOD.FMOD();
+htControls.Add("__main_fmod1", __main_fmod1);
+if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
+__main_fmod1.Play("");
+__main_fmod1.Stop1();
+}
+var__main_actsat="false";
+__main_temp.dataTable.Clear();
+__main_temp.dataTable.AcceptChanges();
+}
+}
+}
+__main_hardware.KeepAlive();
+return "";}
+catch(Exception e){
+if(error_n>0) {
+lastError=e;err__main_timer1_tick2=error_n;localVars=new string[]{loc_temp_s,loc_temp_es,loc_temp_f,loc_temp_vd,loc_temp_vn};
+return __main_timer1_tick2();
+}
+ShowError(e,"__main_timer1_tick2");
+return "";
+}
+}
+private string __main_left(string var__main_str,string var__main_n){
+try{
+return Other.SubString(var__main_str,(int)(0.0),(int)(((var__main_n)=="")?0:Double.Parse(var__main_n,cul)));}
+catch(Exception e){
+ShowError(e,"__main_left");
+return "";
+}
+}
+private string __main_imgbtntccgpsvmedia_click(){
+try{
+__main_ftccgps.close();
+return "";}
+catch(Exception e){
+ShowError(e,"__main_imgbtntccgpsvmedia_click");
+return "";
+}
+}
+private string __main_modlon(string var__main_x){
+var loc_temp_es = "";
+try{
+loc_temp_es=__main_mod1(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))+3.14159265358979).ToString(cul),(6.28318530717958).ToString(cul));
+loc_temp_es=((((loc_temp_es)=="")?0:Double.Parse(loc_temp_es,cul))-3.14159265358979).ToString(cul);
+return loc_temp_es;}
+catch(Exception e){
+ShowError(e,"__main_modlon");
+return "";
+}
+}
+private string __main_reverse(string var__main_str){
+var loc_temp_es = "";
+var loc_temp_n = "";
+try{
+loc_temp_n=((var__main_str.Length)+1.0).ToString(cul);
+do{
+loc_temp_es+=Other.SubString(var__main_str,(int)((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0),(int)(1.0));
+loc_temp_n=((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0).ToString(cul);
+}
+while (((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))>0.0));
+return loc_temp_es;}
+catch(Exception e){
+ShowError(e,"__main_reverse");
+return "";
+}
+}
+private string __main_txtficheroavisolimitador_gotfocus(){
+try{
+inputPanel.Enabled=("true".ToLower(cul))=="true";
+return "";}
+catch(Exception e){
+ShowError(e,"__main_txtficheroavisolimitador_gotfocus");
+return "";
+}
+}
+private string __funciones_mid(string var__funciones_str,string var__funciones_x,string var__funciones_n){
+try{
+return Other.SubString(var__funciones_str,(int)((((var__funciones_x)=="")?0:Double.Parse(var__funciones_x,cul))-1.0),(int)(((var__funciones_n)=="")?0:Double.Parse(var__funciones_n,cul)));}
+catch(Exception e){
+ShowError(e,"__funciones_mid");
+return "";
+}
+}
+private string __main_atan2(string var__main_y,string var__main_x){
+var loc_temp_es = "";
+try{
+loc_temp_es="0";
+if(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))<0.0)){
+loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+3.14159265358979).ToString(cul);
+}
+else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>=0.0){
+loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))).ToString(cul);
+}
+else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
+loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+6.28318530717958).ToString(cul);
+}
+else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>0.0){
+loc_temp_es=(1.570796326794895).ToString(cul);
+}
+else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
+loc_temp_es=(4.712388980384685).ToString(cul);
+}
+return loc_temp_es;}
+catch(Exception e){
+ShowError(e,"__main_atan2");
+return "";
+}
+}
+private string __funciones_len(string var__funciones_str){
+try{
+return ((var__funciones_str.Length)).ToString(cul);}
+catch(Exception e){
+ShowError(e,"__funciones_len");
+return "";
+}
+}
+private string __main_timer2_tick(){
+try{
+if(LCompareEqual(var__main_gpsexterno,"true")){
+__main_timer2_tick1();
+}
+else{
+__main_timer2_tick2();
+}
+return "";}
+catch(Exception e){
+ShowError(e,"__main_timer2_tick");
+return "";
+}
+}
+private string __main_inicializo_tipovel(){
+try{
+if(LCompareEqual(var__main_tipo_vel,"1")){
+__main_lbltipovel.Text="Km/h";
+}
+else if(LCompareEqual(var__main_tipo_vel,"2")){
+__main_lbltipovel.Text="Millas";
+}
+else if(LCompareEqual(var__main_tipo_vel,"3")){
+__main_lbltipovel.Text="Mn";
+}
+return "";}
+catch(Exception e){
+ShowError(e,"__main_inicializo_tipovel");
+return "";
+}
+}
+}
+}
