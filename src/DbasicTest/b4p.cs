@@ -2,15 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using Dbasic.EnhancedControls;
-using Dbasic.EnhancedControls.QuickReports;
-using Dbasic.EnhancedControls.Crypt;
-using Dbasic.EnhancedControls.DataView;
-using Dbasic.EnhancedControls.LocalNotification;
-using Dbasic.EnhancedControls.SerialPort;
-using Dbasic.FTPDeviceLib;
-using Dbasic.GPSLib;
-using Dbasic.FMODLib.FMOD;
-using Dbasic.dzHWLib;
 using System.Data;
 namespace Dbasic
 {

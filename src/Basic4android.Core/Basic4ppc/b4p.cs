@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Microsoft.WindowsCE.Forms;
-using System.Data.SQLite;
 using System.Text;
 using System.Threading;
 
@@ -22,8 +21,6 @@ using Serial;
 using dzHW;
 using FMOD;
 using FormLib;
-using CSVLib;
-using ListLib;
 using NotifyIconNS;
 
 namespace Dbasic
@@ -138,6 +135,12 @@ namespace Dbasic
 		}
 
 		//--------------------------------------------------------
+
+		public static System.Globalization.CultureInfo cul = System.Globalization.CultureInfo.InvariantCulture;
+		public delegate string del0();
+		public delegate string del1(string a);
+		public delegate string del2(string a, string b);
+		public delegate string del3(string a, string b, string c);
 
 		public CEnhancedForm mainForm;
 		public CEnhancedForm shownForm;
@@ -304,7 +307,7 @@ namespace Dbasic
 		private B4PSQL.DataReader __main_dsconfig;
 		private B4PSQL.DataReader __main_dssystem;
 		private FormLib.FormLib __main_formlib;
-		private object var__main_names;
+		private string[] var__main_names;
 		private object var__main_dis;
 		private object var__main_res;
 		private object var__main_ll;

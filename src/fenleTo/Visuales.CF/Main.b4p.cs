@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.SQLite;
 using Microsoft.WindowsCE.Forms;
 #endregion
 
