@@ -15,7 +15,7 @@ namespace B4PSQL
 		public void Open(string connectionString)
 		{
 			string file = Dbasic.Other.LocalPath(connectionString.Substring(connectionString.IndexOf('=') + 1).Trim());
-			connection = new SqliteConnection("Data Source=" + file);
+			connection = new SqliteConnection("Data Source=" + file + ";Pooling=False");
 			connection.Open();
 		}
 

@@ -1,0 +1,154 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Dbasic;
+using Xunit;
+
+namespace APro.Tests
+{
+	public class GpsTests
+	{
+		private const string SerialGps = "UPDATE GPS SET PUERTO=3";
+		private static readonly string Madrid = Nmea.Fix(40.41678, -3.70379, 54, 90, "105959") + Nmea.Fix(40.41678, -3.70379, 54, 90, "110000");
+
+		private static bool RedAt(AppRun run, int x, int y)
+		{
+			Form main = run.App.mainForm;
+			using (Bitmap screen = new Bitmap(main.Width, main.Height))
+			{
+				main.DrawToBitmap(screen, new Rectangle(0, 0, main.Width, main.Height));
+				return screen.GetPixel(x, y).ToArgb() == Color.FromArgb(255, 0, 0).ToArgb();
+			}
+		}
+
+		// Job 2: an external GPS on a serial port, read by timer1 through the NMEA decoder.
+		[Fact]
+		public void SerialGpsShowsTheFix()
+		{
+			AppRun.Run(Madrid, run =>
+			{
+				Assert.Equal("true", run.Var("gpsexterno"));
+				Assert.True(run.Until(() => run.Text("hora") == "12:00:00"));
+				Assert.Equal(" Sat. :08", run.Text("label1"));
+				Assert.Equal("40.41678", run.Text("lat"));
+				Assert.Equal("-3.70379", run.Text("lon"));
+				Assert.Equal("E90", run.Text("rumbo"));
+				Assert.Equal("100", run.Text("vel"));
+				Assert.Equal("15/02/09", run.Text("fecha"));
+				Assert.Contains("/hora.wav", run.Output.ToString());
+				Assert.True(RedAt(run, 400, 100));   // the compass needle turned east
+				Assert.False(RedAt(run, 360, 60));
+			}, SerialGps);
+		}
+
+		// Job 3: the built-in GPS driver (port 0), read by timer1 through GetGpsData.
+		[Fact]
+		public void BuiltInGpsShowsTheFix()
+		{
+			AppRun.Run(Madrid, run =>
+			{
+				Assert.Equal("false", run.Var("gpsexterno"));
+				Assert.True(run.Until(() => run.Text("hora") == "12:00"));
+				Assert.Equal(" Sat. :8", run.Text("label1"));
+				Assert.Equal("40.41678", run.Text("lat"));
+				Assert.Equal("-3.70379", run.Text("lon"));
+				Assert.Equal("E90", run.Text("rumbo"));
+				Assert.Equal("100", run.Text("vel"));
+				Assert.Equal("15/02/09", run.Text("fecha"));
+				Assert.Contains("/hora.wav", run.Output.ToString());
+			});
+		}
+
+		// Job 4: over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
+		[Theory]
+		[InlineData(null)]
+		[InlineData(SerialGps)]
+		public void SpeedLimiterWarnsAndClears(string port)
+		{
+			string track = "";
+			for (int i = 0; i < 6; i++)
+				track += Nmea.Fix(40.4, -3.7, 111 / 1.852, 90);
+			for (int i = 0; i < 6; i++)
+				track += Nmea.Fix(40.4, -3.7, 100 / 1.852, 90);
+			AppRun.Run(track, run =>
+			{
+				Control vel = run.Control<Control>("vel"), sign = run.Control<Control>("imgsignal");
+				Assert.True(run.Until(() => sign.Visible));
+				Assert.Equal("111", run.Text("vel"));
+				Assert.Equal("100", sign.Text);
+				Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), vel.ForeColor.ToArgb());
+				Assert.True(vel.Font.Bold);
+				Assert.Contains("/limite.wav", run.Output.ToString());
+				Assert.True(run.Until(() => !sign.Visible));
+				Assert.Equal("100", run.Text("vel"));
+				Assert.Equal(Color.Black.ToArgb(), vel.ForeColor.ToArgb());
+				Assert.False(vel.Font.Bold);
+			}, "UPDATE LIMITADOR SET VEL=100, PORCENTAJE=10;" + port);
+		}
+
+		// At exactly VEL plus PORCENTAJE the limiter stays quiet.
+		[Fact]
+		public void SpeedLimiterIsQuietAtItsEdge()
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 110 / 1.852, 90) + Nmea.Fix(40.4, -3.7, 110 / 1.852, 90, "105901"), run =>
+			{
+				Assert.True(run.Until(() => run.Text("fecha") == "15/02/09"));
+				run.Wait(300);
+				Assert.Equal("110", run.Text("vel"));
+				Assert.False(run.Control<Control>("imgsignal").Visible);
+				Assert.DoesNotContain("limite.wav", run.Output.ToString());
+			}, "UPDATE LIMITADOR SET VEL=100, PORCENTAJE=10");
+		}
+
+		[Theory]
+		[InlineData("1", "Km/h", "100")]
+		[InlineData("2", "Millas", "62")]
+		[InlineData("3", "Mn", "54")]
+		public void SpeedIsShownInTheUnitOfTheGpsTable(string unit, string label, string speed)
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90), run =>
+			{
+				Assert.Equal(label, run.Text("lbltipovel"));
+				Assert.True(run.Until(() => run.Text("vel") == speed));
+			}, SerialGps + ", TIPO_VEL=" + unit);
+		}
+
+		// The time zone is added to the UTC hour; past 24 it wraps, and 24 is shown as 00.
+		[Theory]
+		[InlineData("1", "220000", "23:00:00")]
+		[InlineData("1", "230000", "00:00:00")]
+		[InlineData("2", "233000", "1:30:00")]
+		public void TimeZoneWrapsPastMidnight(string zone, string utc, string shown)
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90, utc), run =>
+			{
+				Assert.True(run.Until(() => run.Text("hora") == shown));
+			}, SerialGps + ", HUSO=" + zone);
+		}
+
+		// Three reads without a fix: the satellites go to 00 and the speed to ---, in both GPS modes.
+		[Theory]
+		[InlineData(null)]
+		[InlineData(SerialGps)]
+		public void LostFixIsShown(string port)
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90) + Nmea.Lost() + Nmea.Lost() + Nmea.Lost(), run =>
+			{
+				Assert.True(run.Until(() => run.Text("vel") == "---"));
+				Assert.Equal(" Sat. :00", run.Text("label1"));
+			}, port);
+		}
+
+		[Fact]
+		public void HeadingNamesItsSector()
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 0, 0), run =>
+			{
+				b4p.del1 dirrumbo = (b4p.del1)run.App.htSubs["__main_dirrumbo"];
+				string[] sectors = { "0 N", "15 N", "15.5 NE", "75 NE", "76 E", "105 E", "106 SE", "165 SE", "166 S", "195 S",
+					"196 SO", "255 SO", "256 O", "285 O", "286 NO", "344.9 NO", "345 N", "359 N" };
+				foreach (string sector in sectors)
+					Assert.Equal(sector.Split(' ')[1] + " at " + sector.Split(' ')[0], dirrumbo(sector.Split(' ')[0]) + " at " + sector.Split(' ')[0]);
+			});
+		}
+	}
+}
