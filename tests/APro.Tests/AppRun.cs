@@ -16,7 +16,7 @@ namespace APro.Tests
 {
 	// Starts the program through its own constructor (initialize, _globals, app_start, Application.Run) on a
 	// thread of its own, with the shipped databases and a GPS replay, and runs a test's body inside its message
-	// loop. Message boxes are recorded and answered with Answer. The program's timers run Speed times faster.
+	// loop. Dialogs are recorded and answered. The program's timers run Speed times faster.
 	public class AppRun
 	{
 		public static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(b4p).Assembly.CodeBase).LocalPath);
@@ -59,7 +59,7 @@ namespace APro.Tests
 						body(run);
 					}
 					catch (Exception ex) { failure = ex; }
-					finally { run.App.mainForm?.Close(); }
+					finally { if (!run.App.quitFlag) run.App.mainForm.Close(); }
 				};
 				Application.Idle += idle;
 				typeof(b4p).GetConstructor(new[] { typeof(string[]) }).Invoke(run.App, new object[] { new string[0] });
@@ -102,18 +102,17 @@ namespace APro.Tests
 			}
 		}
 
+		// Message boxes are answered Answer; other dialogs (the file dialog) are cancelled.
 		private void AnswerMessageBoxes()
 		{
 			foreach (Form f in Application.OpenForms)
-			{
-				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-				if (text != null && f.Visible && f.DialogResult == DialogResult.None)
+				if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
 				{
-					Messages.Add((string)text.GetValue(f));
-					f.DialogResult = Answer;
+					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					Messages.Add(text == null ? f.Text : (string)text.GetValue(f));
+					f.DialogResult = text == null ? DialogResult.Cancel : Answer;
 					return;
 				}
-			}
 		}
 
 		public T Control<T>(string name) { return (T)App.htControls["__main_" + name]; }
