@@ -85,6 +85,16 @@ namespace Dbasic {
 			}
 		}
 		
+		private string __main_mnuveralarmas_click () {
+			try {
+				__veralarmas_fveralarmas.show();
+				return "";
+			} catch (Exception ex) {
+				ShowError(ex,"__main_mnuveralarmas_click");
+				return "";
+			}
+		}
+		
 		private string __main_sin_satelites () {
 			try {
 				if (LCompareEqual(var__main_actgps, "true")) {

@@ -257,6 +257,7 @@ namespace Dbasic
 		private Dbasic.EnhancedControls.CEnhancedLabel __main_label4;
 		private Dbasic.EnhancedControls.CEnhancedTimer __main_timersonidos;
 		private Dbasic.EnhancedControls.CEnhancedImageButton __main_imgbtnreset;
+		private Dbasic.EnhancedControls.CEnhancedImageButton __main_btnmemorizar;
 		private Dbasic.EnhancedControls.CEnhancedTimer __main_timer10;
 		private Dbasic.EnhancedControls.CEnhancedTimer __main_timer3;
 		private Dbasic.EnhancedControls.CEnhancedTimer __main_timer2;
@@ -283,6 +284,7 @@ namespace Dbasic
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnulimitador;
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnulicencia;
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnuinfo;
+		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnuveralarmas;
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnuconfig;
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnugps;
 		private Dbasic.EnhancedControls.CEnhancedMenu __main_mnu;
