@@ -20,42 +20,23 @@ namespace APro.Tests
 			}
 		}
 
-		// Job 2: an external GPS on a serial port, read by timer1 through the NMEA decoder.
-		[Fact]
-		public void SerialGpsShowsTheFix()
+		// Jobs 2 (an external GPS on a serial port, through the NMEA decoder) and 3 (the built-in GPS driver,
+		// port 0): timer1 shows the fix, the time in the time zone, asks for the hourly chime and turns the compass.
+		[Theory]
+		[InlineData(SerialGps, "true", " Sat. :08", "12:00:00")]
+		[InlineData(null, "false", " Sat. :8", "12:00")]
+		public void GpsFixIsShown(string port, string external, string satellites, string time)
 		{
 			AppRun.Run(Madrid, run =>
 			{
-				Assert.Equal("true", run.Var("gpsexterno"));
-				Assert.True(run.Until(() => run.Text("hora") == "12:00:00"));
-				Assert.Equal(" Sat. :08", run.Text("label1"));
-				Assert.Equal("40.41678", run.Text("lat"));
-				Assert.Equal("-3.70379", run.Text("lon"));
-				Assert.Equal("E90", run.Text("rumbo"));
-				Assert.Equal("100", run.Text("vel"));
-				Assert.Equal("15/02/09", run.Text("fecha"));
-				Assert.Contains("/hora.wav", run.Output.ToString());
+				Assert.Equal(external, run.Var("gpsexterno"));
+				Assert.True(run.Until(() => run.Text("hora") == time));
+				Assert.Equal(satellites, run.Text("label1"));
+				Assert.Equal("40.41678 -3.70379 E90 100 15/02/09", run.Text("lat") + " " + run.Text("lon") + " " + run.Text("rumbo") + " " + run.Text("vel") + " " + run.Text("fecha"));
+				Assert.Contains("Sound: " + AppRun.Dir + "/hora.wav", run.Output.ToString());
 				Assert.True(RedAt(run, 400, 100));   // the compass needle turned east
 				Assert.False(RedAt(run, 360, 60));
-			}, SerialGps);
-		}
-
-		// Job 3: the built-in GPS driver (port 0), read by timer1 through GetGpsData.
-		[Fact]
-		public void BuiltInGpsShowsTheFix()
-		{
-			AppRun.Run(Madrid, run =>
-			{
-				Assert.Equal("false", run.Var("gpsexterno"));
-				Assert.True(run.Until(() => run.Text("hora") == "12:00"));
-				Assert.Equal(" Sat. :8", run.Text("label1"));
-				Assert.Equal("40.41678", run.Text("lat"));
-				Assert.Equal("-3.70379", run.Text("lon"));
-				Assert.Equal("E90", run.Text("rumbo"));
-				Assert.Equal("100", run.Text("vel"));
-				Assert.Equal("15/02/09", run.Text("fecha"));
-				Assert.Contains("/hora.wav", run.Output.ToString());
-			});
+			}, port);
 		}
 
 		// Job 4: over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
