@@ -192,9 +192,6 @@ namespace Dbasic.EnhancedControls
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			e.Graphics.Clear(Transparent && Parent != null ? Parent.BackColor : BackColor);
-			if (BackgroundImage != null)
-				e.Graphics.DrawImage(BackgroundImage, BackgroundImageLayout == ImageLayout.Stretch ? ClientRectangle
-					: new Rectangle((Width - BackgroundImage.Width) / 2, (Height - BackgroundImage.Height) / 2, BackgroundImage.Width, BackgroundImage.Height));
 		}
 	}
 
