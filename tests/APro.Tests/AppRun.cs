@@ -21,6 +21,7 @@ namespace APro.Tests
 	{
 		public static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(b4p).Assembly.CodeBase).LocalPath);
 		public const int Speed = 5;
+		public const string SerialGps = "UPDATE GPS SET PUERTO=3";   // config SQL: a serial GPS instead of the built-in one
 		public b4p App;
 		public readonly List<string> Messages = new List<string>();
 		public DialogResult Answer = DialogResult.Yes;

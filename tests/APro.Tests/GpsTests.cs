@@ -7,7 +7,6 @@ namespace APro.Tests
 {
 	public class GpsTests
 	{
-		private const string SerialGps = "UPDATE GPS SET PUERTO=3";
 		private static readonly string Madrid = Nmea.Fix(40.41678, -3.70379, 54, 90, "105959") + Nmea.Fix(40.41678, -3.70379, 54, 90, "110000");
 
 		private static bool RedAt(AppRun run, int x, int y)
@@ -23,7 +22,7 @@ namespace APro.Tests
 		// Jobs 2 (an external GPS on a serial port, through the NMEA decoder) and 3 (the built-in GPS driver,
 		// port 0): timer1 shows the fix, the time in the time zone, asks for the hourly chime and turns the compass.
 		[Theory]
-		[InlineData(SerialGps, "true", " Sat. :08", "12:00:00")]
+		[InlineData(AppRun.SerialGps, "true", " Sat. :08", "12:00:00")]
 		[InlineData(null, "false", " Sat. :8", "12:00")]
 		public void GpsFixIsShown(string port, string external, string satellites, string time)
 		{
@@ -42,7 +41,7 @@ namespace APro.Tests
 		// Job 4: over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
 		[Theory]
 		[InlineData(null)]
-		[InlineData(SerialGps)]
+		[InlineData(AppRun.SerialGps)]
 		public void SpeedLimiterWarnsAndClears(string port)
 		{
 			string track = "";
@@ -90,7 +89,7 @@ namespace APro.Tests
 			{
 				Assert.Equal(label, run.Text("lbltipovel"));
 				Assert.True(run.Until(() => run.Text("vel") == speed));
-			}, SerialGps + ", TIPO_VEL=" + unit);
+			}, AppRun.SerialGps + ", TIPO_VEL=" + unit);
 		}
 
 		// The time zone is added to the UTC hour; past 24 it wraps, and 24 is shown as 00.
@@ -103,13 +102,13 @@ namespace APro.Tests
 			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90, utc), run =>
 			{
 				Assert.True(run.Until(() => run.Text("hora") == shown));
-			}, SerialGps + ", HUSO=" + zone);
+			}, AppRun.SerialGps + ", HUSO=" + zone);
 		}
 
 		// Three reads without a fix: the satellites go to 00 and the speed to ---, in both GPS modes.
 		[Theory]
 		[InlineData(null)]
-		[InlineData(SerialGps)]
+		[InlineData(AppRun.SerialGps)]
 		public void LostFixIsShown(string port)
 		{
 			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90) + Nmea.Lost() + Nmea.Lost() + Nmea.Lost(), run =>

@@ -11,7 +11,6 @@ namespace APro.Tests
 {
 	public class RadarTests
 	{
-		private const string SerialGps = "UPDATE GPS SET PUERTO=3";
 		private static readonly int Red = Color.FromArgb(255, 0, 0).ToArgb();
 
 		// At 90 km/h, a fix every 2 s (50 m), east along 40.4 N from `metres` before the longitude `lon`.
@@ -40,7 +39,7 @@ namespace APro.Tests
 		// Jobs 5 (serial GPS, timer2_tick1) and 6 (built-in GPS, timer2_tick2): the radars ahead are listed by
 		// distance and the nearest, within 450 m and facing this way, is warned of.
 		[Theory]
-		[InlineData(SerialGps)]
+		[InlineData(AppRun.SerialGps)]
 		[InlineData(null)]
 		public void RadarAheadIsWarned(string port)
 		{

@@ -9,7 +9,6 @@ namespace APro.Tests
 {
 	public class SettingsTests
 	{
-		private const string SerialGps = "UPDATE GPS SET PUERTO=3";
 		private static readonly string Driving = Nmea.Track(40.4, -3.7, 54 / 1.852, 90, 100);
 
 		private static void Focus(Control control, bool got)
@@ -21,7 +20,7 @@ namespace APro.Tests
 		// driver (built-in), clears the position and reconnects.
 		[Theory]
 		[InlineData(null)]
-		[InlineData(SerialGps)]
+		[InlineData(AppRun.SerialGps)]
 		public void GpsSettingsLoadSaveAndReconnect(string port)
 		{
 			AppRun.Run(Driving, run =>
