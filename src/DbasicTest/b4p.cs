@@ -263,7 +263,7 @@ namespace Dbasic
 				break;
 				}}
 				} else {
-				if ((Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>0) && (((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))) && __main_doble_rumbo(i) == "true") {
+				if ((Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>0) && (((((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false))>=0) && (Double.Parse((__main_gps1).CourseOverGround, cul)+((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))>=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) || (360+Double.Parse((__main_gps1).CourseOverGround, cul)-((var__main_filtro1_escaneo=="") ? 0 : Double.Parse(var__main_filtro1_escaneo, cul))<=((double)__main_temp.GetCell("Rbo", (int)((i=="") ? 0 : Double.Parse(i, cul)), false)))) && __main_doble_rumbo(i) == "true") {
 				filtro= "true";
 				break;
 				}}}

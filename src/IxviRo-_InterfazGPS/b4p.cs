@@ -93,7 +93,7 @@ var__main_avisado_hora = "true";
 else if (Other.SubString(__main_gps1.UTCTime,2,2) == "01" && LCompareEqual(var__main_aviso_hora, "1")) { var__main_avisado_hora = "false";
 }
 ;
-b = "0";
+var__main_lecturasvacias = "0";
 }
 else{var__main_heperdidoelsatelite = ((var__main_heperdidoelsatelite == "" ? 0d : double.Parse(var__main_heperdidoelsatelite, cul)) + 1d).ToString(cul);
 if (LCompareEqual(var__main_actsat, "true")) { if ((var__main_heperdidoelsatelite == "" ? 0d : double.Parse(var__main_heperdidoelsatelite, cul)) > 2d) { __main_sin_satelites();
@@ -115,8 +115,8 @@ __main_temp.dataTable.AcceptChanges();
 ;
 };
 }
-else{b = ((b == "" ? 0d : double.Parse(b, cul)) + 1d).ToString(cul);
-if ((b == "" ? 0d : double.Parse(b, cul)) >= 5d) { b = "0";
+else{var__main_lecturasvacias = ((var__main_lecturasvacias == "" ? 0d : double.Parse(var__main_lecturasvacias, cul)) + 1d).ToString(cul);
+if ((var__main_lecturasvacias == "" ? 0d : double.Parse(var__main_lecturasvacias, cul)) >= 5d) { var__main_lecturasvacias = "0";
 __main_timer1.Enabled = bool.Parse("false".ToLower(cul));
 __main_serial1.PortOpen = bool.Parse("false".ToLower(cul));
 ((Control)__main_label1).Text=("Sin conexión!");
@@ -161,7 +161,6 @@ __main_qryconfig = new B4PSQL.Command("", __main_dbconfig.Value);
 htControls.Add("__main_qryconfig",__main_qryconfig);
 if (!CEnhancedObject.htShemotAzamim.Contains(__main_qryconfig))
 CEnhancedObject.htShemotAzamim.Add(__main_qryconfig,"__main_qryconfig");
-__main_dbconfig.BeginTransaction();
 __main_qryconfig.CommandText = ("UPDATE GPS ");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + "SET PUERTO ='" + ((Control)__main_txtpuerto).Text.Replace("'", "''") + "', BAUDIOS=" + double.Parse(((Control)__main_txtbaudios).Text, cul).ToString(cul) + "");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", BITS=" + double.Parse(((Control)__main_txtbits).Text, cul).ToString(cul) + ", STOPBITS=" + double.Parse(((Control)__main_txtstopbits).Text, cul).ToString(cul) + "");
@@ -172,6 +171,7 @@ __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", LARGO_ESCANEO=" 
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", ANCHO_ESCANEO=" + __main_numgpsancho.Value.ToString(cul) + "");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", AUTOSPEED='" + (var__main_autospeed == null ? "" : var__main_autospeed.Replace("'", "''")) + "'");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + " WHERE ID=1");
+__main_dbconfig.BeginTransaction();
 __main_qryconfig.ExecuteNonQuery();
 __main_dbconfig.EndTransaction();
 if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = bool.Parse("false".ToLower(cul));

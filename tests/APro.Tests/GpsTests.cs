@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Dbasic;
@@ -116,6 +117,23 @@ namespace APro.Tests
 				Assert.True(run.Until(() => run.Text("vel") == "---"));
 				Assert.Equal(" Sat. :00", run.Text("label1"));
 			}, port);
+		}
+
+		// A serial GPS with nothing to read five times running: "Sin conexión!" and the question; Yes reconnects.
+		[Fact]
+		public void SilentSerialGpsAsksToReconnect()
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90), run =>
+			{
+				Assert.True(run.Until(() => run.Messages.Count == 1));
+				Assert.Equal("GPS se desconectó.\r\n¿Desea reconectar?", run.Messages[0]);
+				Assert.Equal(2, run.Output.ToString().Split(new[] { "conGPS.wav" }, StringSplitOptions.None).Length - 1);
+				Assert.True(run.Until(() => run.Text("label1") == " Sat. :08"));
+				run.Answer = DialogResult.No;
+				Assert.True(run.Until(() => run.Messages.Count == 2));
+				Assert.Equal("Sin conexión!", run.Text("label1"));
+				Assert.False(run.Control<Timer>("timer1").Enabled);
+			}, AppRun.SerialGps);
 		}
 
 		[Fact]

@@ -169,9 +169,11 @@ namespace APro.Tests
 		// wraps at 360) or when its RUMBO is 360 (any heading); not when it faces the other way.
 		[Theory]
 		[InlineData(355, "5", true)]
+		[InlineData(5, "355", true)]
+		[InlineData(5, "355", true, AppRun.SerialGps)]
 		[InlineData(270, "360", true)]
 		[InlineData(90, "270", false)]
-		public void HeadingWindowChoosesTheRadarsWarned(double course, string rumbo, bool warned)
+		public void HeadingWindowChoosesTheRadarsWarned(double course, string rumbo, bool warned, string port = null)
 		{
 			double rad = course * Math.PI / 180, lat = 41, lon = -4;
 			AppRun.Run(Nmea.Track(lat, lon, 48.6, course, 30, 2), run =>
@@ -179,7 +181,7 @@ namespace APro.Tests
 				AddRadar(run, 20, lat + 1000 * Math.Cos(rad) / 111320, lon + 1000 * Math.Sin(rad) / (111320 * Math.Cos(lat * Math.PI / 180)), "100", rumbo, 1);
 				Assert.True(run.Until(() => Ids(run).Contains("20")));
 				Assert.Equal(warned, run.Until(() => run.Control<Control>("panelalarmaaviso").Visible, 4000));
-			});
+			}, port);
 		}
 
 		// A radar left behind leaves the list; a radar of a disabled control type is never listed.

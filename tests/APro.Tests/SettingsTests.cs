@@ -60,7 +60,7 @@ namespace APro.Tests
 		}
 
 		[Fact]
-		public void GpsSettingsWithANonNumericBaudRateShowTheErrorAndWriteNothing()
+		public void GpsSettingsWithANonNumericBaudRateShowTheErrorAndWriteNothingThenACorrectedSaveWrites()
 		{
 			AppRun.Run(Driving, run =>
 			{
@@ -69,6 +69,11 @@ namespace APro.Tests
 				AppRun.Click(run.Control<Control>("imggpsconfig"));
 				Assert.Contains(run.Messages, m => m.StartsWith("An error occurred on sub __main_fgps_close."));
 				Assert.Equal("4800", AppRun.Query("configLite.tsi", "SELECT BAUDIOS FROM GPS"));
+				AppRun.Click(run.Control<MenuItem>("mnugps"));
+				run.Control<Control>("txtbaudios").Text = "9600";
+				AppRun.Click(run.Control<Control>("imggpsconfig"));
+				Assert.Single(run.Messages);
+				Assert.Equal("9600", AppRun.Query("configLite.tsi", "SELECT BAUDIOS FROM GPS"));
 			});
 		}
 

@@ -371,6 +371,7 @@ namespace Dbasic
 		private string var__main_fichero_aviso_hora = "";
 		private string var__main_north = "";
 		private string var__main_heperdidoelsatelite = "";
+		private string var__main_lecturasvacias = "";
 		private string var__main_stopbits = "";
 		private string var__main_fichero_aviso_vel = "";
 		private string var__main_actsat = "";
@@ -457,6 +458,7 @@ namespace Dbasic
 			var__main_avisado_hora = "false";
 			var__main_autoguardarpos = "N";
 			var__main_heperdidoelsatelite = "0";
+			var__main_lecturasvacias = "0";
 			var__main_gpsexterno = "false";
 			var__main_sueno100 = "false";
 			var__main_modourgencia = "false";

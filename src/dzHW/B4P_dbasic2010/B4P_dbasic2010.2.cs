@@ -310,7 +310,7 @@ namespace Dbasic
 							}
 							else
 							{
-								matched = direction - filter < 0d && direction + filter > 0d && bearing >= 0d && direction + filter >= bearing;
+								matched = direction - filter < 0d && direction + filter > 0d && (bearing >= 0d && direction + filter >= bearing || 360d + direction - filter <= bearing);
 							}
 							if (matched && __main_doble_rumbo(index) == "true")
 							{
