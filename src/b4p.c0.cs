@@ -275,7 +275,7 @@ namespace Dbasic {
 				if (LCompareEqual(var__main_estoysonando, "false")) {
 					var__main_estoysonando = "true";
 					__main_timer10.Enabled = true;
-					__main_fmod1.Play((b4pdir + __main_txtficheroavisolimitador.Text));
+					__main_fmod1.Play((System.IO.File.Exists(__main_txtficheroavisolimitador.Text) ? __main_txtficheroavisolimitador.Text : b4pdir + __main_txtficheroavisolimitador.Text));
 				};
 				return "";
 			} catch (Exception ex) {

@@ -76,7 +76,7 @@ __main_vel.Text=(((loc_temp_vn="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsd
 if((!LCompareEqual(var__main_limitador_vel,"0"))&&(LCompareEqual(var__main_actgps,"false"))){
 if((Double.Parse(__main_vel.Text,cul))>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100&&LCompareEqual(var__main_aviso_activo,"false")){
 var__main_aviso_activo="true";
-Other.Sound(Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_vel));
+Other.Sound(File.Exists(var__main_fichero_aviso_vel)?var__main_fichero_aviso_vel:Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_vel));
 __main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
 __main_vel.ForeColor=Color.FromArgb(unchecked((int)0xFFFF0000));
 __main_imgsignal.BringToFront();
@@ -101,6 +101,9 @@ loc_temp_vd=(Other.SubString(loc_temp_vd,0,(int)(6.0)))+(Other.SubString(loc_tem
 __main_fecha.Text=loc_temp_vd;
 if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))>24.0){
 loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
+}
+else if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))<0.0){
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))+24.0).ToString(cul);
 }
 else{
 loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);

@@ -122,7 +122,7 @@ namespace Dbasic
 				if (((((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)))<0) && ((((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))<0)){
 				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
 				} else {
-				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (CAST(LONGITUD AS REAL) BETWEEN " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
 				}
 				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND TIPO IN(");
 				i= "0";

@@ -57,7 +57,7 @@ __main_vel.Text=(double.Parse(__main_gps1.SpeedOverGround, cul).ToString(d, cul)
 };
 if (!(LCompareEqual(var__main_limitador_vel, "0"))&&LCompareEqual(var__main_actgps, "false")) { if (double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d && LCompareEqual(var__main_aviso_activo, "false")) { var__main_aviso_activo = "true";
 ((Control)__main_panel1).Visible=bool.Parse("false".ToLower(cul));
-Other.Sound(Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_vel));__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+Other.Sound(File.Exists(var__main_fichero_aviso_vel) ? var__main_fichero_aviso_vel : Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_vel));__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
 __main_vel.ForeColor = Color.FromArgb(-65536);
 __main_imgsignal.BringToFront();
 __main_imgsignal.MyBitmap = Other.GetBitmapFromString(__main_imagelist1[2]);
@@ -75,6 +75,8 @@ __main_imgsignal.Visible = bool.Parse("false".ToLower(cul));
 };
 if (__main_gps1.UTCDate != "") { ((Control)__main_fecha).Text=(Other.SubString(__main_gps1.UTCDate,0,2) + "/" + Other.SubString(__main_gps1.UTCDate,2,2) + "/" + Other.SubString(__main_gps1.UTCDate,4,2) + "");
 if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) > 24d) { ((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) - 24d).ToString(cul));
+}
+else if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) < 0d) { ((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) + 24d).ToString(cul));
 }
 else{((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul))).ToString(cul));
 ;

@@ -93,17 +93,31 @@ namespace APro.Tests
 			}, AppRun.SerialGps + ", TIPO_VEL=" + unit);
 		}
 
-		// The time zone is added to the UTC hour; past 24 it wraps, and 24 is shown as 00.
+		// The time zone is added to the UTC hour; past 24 it wraps, and 24 is shown as 00; below 0 it wraps back.
 		[Theory]
 		[InlineData("1", "220000", "23:00:00")]
 		[InlineData("1", "230000", "00:00:00")]
 		[InlineData("2", "233000", "1:30:00")]
-		public void TimeZoneWrapsPastMidnight(string zone, string utc, string shown)
+		[InlineData("-5", "020000", "21:00:00")]
+		[InlineData("-5", "020000", "21:00", "UPDATE GPS SET PUERTO=0")]
+		public void TimeZoneWrapsPastMidnight(string zone, string utc, string shown, string port = AppRun.SerialGps)
 		{
 			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90, utc), run =>
 			{
 				Assert.True(run.Until(() => run.Text("hora") == shown));
-			}, AppRun.SerialGps + ", HUSO=" + zone);
+			}, port + ", HUSO=" + zone);
+		}
+
+		// The sunset, as a Julian date, at Greenwich: 20:21 UTC at midsummer, 15:53 UTC at midwinter (within 3 minutes).
+		[Fact]
+		public void SunsetFollowsTheDate()
+		{
+			AppRun.Run(Nmea.Fix(51.4769, 0, 0, 0), run =>
+			{
+				b4p.del3 sunset = (b4p.del3)run.App.htSubs["__funciones_sunset"];
+				Assert.Equal(2455004.348, double.Parse(sunset("21/06/2009", "51.4769", "0"), b4p.cul), 0.002);
+				Assert.Equal(2455187.162, double.Parse(sunset("21/12/2009", "51.4769", "0"), b4p.cul), 0.002);
+			});
 		}
 
 		// Three reads without a fix: the satellites go to 00 and the speed to ---, in both GPS modes.

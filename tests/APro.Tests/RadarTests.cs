@@ -166,16 +166,19 @@ namespace APro.Tests
 		}
 
 		// The heading window: a radar ahead is warned of when it faces the way the vehicle goes (its heading window
-		// wraps at 360) or when its RUMBO is 360 (any heading); not when it faces the other way.
+		// wraps at 360) or when its RUMBO is 360 (any heading); not when it faces the other way. Near the meridian,
+		// the scan's window holds both signs of longitude.
 		[Theory]
 		[InlineData(355, "5", true)]
 		[InlineData(5, "355", true)]
 		[InlineData(5, "355", true, AppRun.SerialGps)]
 		[InlineData(270, "360", true)]
 		[InlineData(90, "270", false)]
-		public void HeadingWindowChoosesTheRadarsWarned(double course, string rumbo, bool warned, string port = null)
+		[InlineData(90, "90", true, null, -0.015)]
+		[InlineData(90, "90", true, AppRun.SerialGps, -0.015)]
+		public void HeadingWindowChoosesTheRadarsWarned(double course, string rumbo, bool warned, string port = null, double lon = -4)
 		{
-			double rad = course * Math.PI / 180, lat = 41, lon = -4;
+			double rad = course * Math.PI / 180, lat = 41;
 			AppRun.Run(Nmea.Track(lat, lon, 48.6, course, 30, 2), run =>
 			{
 				AddRadar(run, 20, lat + 1000 * Math.Cos(rad) / 111320, lon + 1000 * Math.Sin(rad) / (111320 * Math.Cos(lat * Math.PI / 180)), "100", rumbo, 1);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Dbasic;
@@ -10,6 +11,7 @@ namespace APro.Tests
 	public class SettingsTests
 	{
 		private static readonly string Driving = Nmea.Track(40.4, -3.7, 54 / 1.852, 90, 100);
+		private static readonly string Chosen = Path.Combine(Path.GetTempPath(), "aviso.wav");   // a full path, as the file dialog gives
 
 		private static void Focus(Control control, bool got)
 		{
@@ -78,7 +80,7 @@ namespace APro.Tests
 		}
 
 		// Job 12: Opciones > Limitador Velocidad loads LIMITADOR, the quick buttons pick their limit, Guardar writes
-		// it and the limiter uses it at once.
+		// it and the limiter uses it at once, with a sound file chosen by its full path.
 		[Fact]
 		public void LimiterSettingsLoadPickAndSave()
 		{
@@ -94,16 +96,19 @@ namespace APro.Tests
 					Assert.Equal(quick, limit.Text);
 				}
 				percentage.SelectedIndex = 1;
+				File.WriteAllText(Chosen, "");
+				run.Control<Control>("txtficheroavisolimitador").Text = Chosen;
 				AppRun.Click(run.Control<Control>("imgbuttonlimitador"));
 				Assert.False(run.Control<Form>("flimitador").Visible);
-				Assert.Equal("50 5 \\limite.wav", AppRun.Query("configLite.tsi", "SELECT VEL || ' ' || PORCENTAJE || ' ' || SOUND_FILE FROM LIMITADOR"));
+				Assert.Equal("50 5 " + Chosen, AppRun.Query("configLite.tsi", "SELECT VEL || ' ' || PORCENTAJE || ' ' || SOUND_FILE FROM LIMITADOR"));
 				Assert.True(run.Until(() => run.Control<Control>("imgsignal").Visible));   // 54 km/h is over 50 + 5%
 				Assert.Equal("50", run.Text("imgsignal"));
+				Assert.Contains("Sound: " + Chosen, run.Output.ToString());
 			});
 		}
 
 		// The limiter screen tries its sound (timer10 ends it), shows the soft keyboard while its file box has the
-		// focus, and opens the file dialog from the folder button; cancelled, the file stays.
+		// focus, and opens the file dialog from the folder button; cancelled, the file stays. A chosen file plays from its path.
 		[Fact]
 		public void LimiterScreenTriesTheSoundAndShowsTheKeyboard()
 		{
@@ -125,6 +130,12 @@ namespace APro.Tests
 				AppRun.Click(run.Control<Control>("imgbtnabrirfichero"));
 				Assert.Equal(new[] { "Open" }, run.Messages);
 				Assert.Equal("\\limite.wav", file.Text);
+
+				File.WriteAllText(Chosen, "");
+				file.Text = Chosen;
+				Assert.True(run.Until(() => run.Var("estoysonando") == "false"));
+				AppRun.Click(run.Control<Control>("imglimitadorvel"));
+				Assert.Contains("FMOD play: " + Chosen, run.Output.ToString());
 			});
 		}
 

@@ -117,7 +117,7 @@ namespace Dbasic
 					}
 					else
 					{
-						__main_qrysystem.CommandText = __main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + Math.Min(ParseOrZero(lonFrom), ParseOrZero(lonTo)).ToString(cul) + " AND " + Math.Max(ParseOrZero(lonFrom), ParseOrZero(lonTo)).ToString(cul) + ")";
+						__main_qrysystem.CommandText = __main_qrysystem.CommandText + "AND (CAST(LONGITUD AS REAL) BETWEEN " + Math.Min(ParseOrZero(lonFrom), ParseOrZero(lonTo)).ToString(cul) + " AND " + Math.Max(ParseOrZero(lonFrom), ParseOrZero(lonTo)).ToString(cul) + ")";
 					}
 					__main_qrysystem.CommandText = __main_qrysystem.CommandText + "AND TIPO IN(";
 					for (int type = 0; type <= 14; type++)

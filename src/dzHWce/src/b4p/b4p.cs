@@ -296,21 +296,20 @@ ShowError(e,"__main_btnmemorizar_click");return "";}
 		var__funciones_t = ((var__funciones_l == "" ? 0 : double.Parse(var__funciones_l,cul)) - 2451545 - 0.0009 - (var__funciones_longitud == "" ? 0 : double.Parse(var__funciones_longitud,cul)) / 360).ToString(cul);
 		var__funciones_t = ((Math.Round((var__funciones_t == "" ? 0 : double.Parse(var__funciones_t,cul)), 0))).ToString(cul);
 		var__funciones_g = (2451545.0009 + (var__funciones_longitud == "" ? 0 : double.Parse(var__funciones_longitud,cul)) / 360 + (var__funciones_t == "" ? 0 : double.Parse(var__funciones_t,cul))).ToString(cul);
-		var__funciones_g = "2454811.0067296";
 		var__funciones_m = (357.5291 + 0.98560028 * ((var__funciones_g == "" ? 0 : double.Parse(var__funciones_g,cul)) - 2451545)).ToString(cul);
 		var__funciones_m = (((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) % 360)).ToString(cul);
 		MessageBox.Show(var__funciones_m,"",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
-		var__funciones_j = (1.9148 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul))) + 0.02 * Math.Sin(2 * (var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul))) + 0.0003 * Math.Sin(3 * (var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)))).ToString(cul);
+		var__funciones_j = (1.9148 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) * Math.PI / 180) + 0.02 * Math.Sin(2 * (var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) * Math.PI / 180) + 0.0003 * Math.Sin(3 * (var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) * Math.PI / 180)).ToString(cul);
 		var__funciones_x = ((((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) + 102.9372 + (var__funciones_j == "" ? 0 : double.Parse(var__funciones_j,cul)) + 180) % 360)).ToString(cul);
-		var__funciones_y = ((var__funciones_g == "" ? 0 : double.Parse(var__funciones_g,cul)) + 0.0053 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul))) - 0.0069 * Math.Sin(2 * (var__funciones_x == "" ? 0 : double.Parse(var__funciones_x,cul)))).ToString(cul);
-		var__funciones_f = Math.Asin(Math.Sin((var__funciones_x == "" ? 0 : double.Parse(var__funciones_x,cul))) * Math.Sin(23.45)).ToString(cul);
-		var__funciones_d = Math.Acos((Math.Sin(-0.83) - Math.Sin((var__funciones_latitud == "" ? 0 : double.Parse(var__funciones_latitud,cul))) * Math.Sin((var__funciones_f == "" ? 0 : double.Parse(var__funciones_f,cul)))) / (Math.Cos((var__funciones_latitud == "" ? 0 : double.Parse(var__funciones_latitud,cul))) * Math.Cos((var__funciones_f == "" ? 0 : double.Parse(var__funciones_f,cul))))).ToString(cul);
+		var__funciones_y = ((var__funciones_g == "" ? 0 : double.Parse(var__funciones_g,cul)) + 0.0053 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) * Math.PI / 180) - 0.0069 * Math.Sin(2 * (var__funciones_x == "" ? 0 : double.Parse(var__funciones_x,cul)) * Math.PI / 180)).ToString(cul);
+		var__funciones_f = (Math.Asin(Math.Sin((var__funciones_x == "" ? 0 : double.Parse(var__funciones_x,cul)) * Math.PI / 180) * Math.Sin(23.45 * Math.PI / 180)) * 180 / Math.PI).ToString(cul);
+		var__funciones_d = (Math.Acos((Math.Sin(-0.83 * Math.PI / 180) - Math.Sin((var__funciones_latitud == "" ? 0 : double.Parse(var__funciones_latitud,cul)) * Math.PI / 180) * Math.Sin((var__funciones_f == "" ? 0 : double.Parse(var__funciones_f,cul)) * Math.PI / 180)) / (Math.Cos((var__funciones_latitud == "" ? 0 : double.Parse(var__funciones_latitud,cul)) * Math.PI / 180) * Math.Cos((var__funciones_f == "" ? 0 : double.Parse(var__funciones_f,cul)) * Math.PI / 180))) * 180 / Math.PI).ToString(cul);
 		if (LCompareEqual(var__funciones_d, "NaN")) 
 {
 		var__funciones_d = (0).ToString(cul);
 };
 		var__funciones_t = (2451545.0009 + ((var__funciones_d == "" ? 0 : double.Parse(var__funciones_d,cul)) + (var__funciones_longitud == "" ? 0 : double.Parse(var__funciones_longitud,cul))) / 360 + (var__funciones_t == "" ? 0 : double.Parse(var__funciones_t,cul))).ToString(cul);
-		var__funciones_n = ((var__funciones_t == "" ? 0 : double.Parse(var__funciones_t,cul)) + 0.0053 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul))) - 0.0069 * Math.Sin(2 * (var__funciones_f == "" ? 0 : double.Parse(var__funciones_f,cul)))).ToString(cul);
+		var__funciones_n = ((var__funciones_t == "" ? 0 : double.Parse(var__funciones_t,cul)) + 0.0053 * Math.Sin((var__funciones_m == "" ? 0 : double.Parse(var__funciones_m,cul)) * Math.PI / 180) - 0.0069 * Math.Sin(2 * (var__funciones_x == "" ? 0 : double.Parse(var__funciones_x,cul)) * Math.PI / 180)).ToString(cul);
 		var__funciones_dhotzaatHandara = ((var__funciones_y == "" ? 0 : double.Parse(var__funciones_y,cul)) - ((var__funciones_n == "" ? 0 : double.Parse(var__funciones_n,cul)) - (var__funciones_y == "" ? 0 : double.Parse(var__funciones_y,cul)))).ToString(cul);
 		var__funciones_dhotzaatHahama = ((var__funciones_dhotzaatHandara == "" ? 0 : double.Parse(var__funciones_dhotzaatHandara,cul)) * 1).ToString(cul);
 		MessageBox.Show("JSet "+var__funciones_n+"\r\nJRise "+var__funciones_dhotzaatHahama+"\r\nJTransit "+var__funciones_y,"",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
