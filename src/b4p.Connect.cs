@@ -1,11 +1,9 @@
-#region Пространства имен
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using Microsoft.WindowsCE.Forms;
-#endregion
 
 namespace Dbasic
 {

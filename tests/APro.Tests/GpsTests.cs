@@ -20,8 +20,8 @@ namespace APro.Tests
 			}
 		}
 
-		// Jobs 2 (an external GPS on a serial port, through the NMEA decoder) and 3 (the built-in GPS driver,
-		// port 0): timer1 shows the fix, the time in the time zone, asks for the hourly chime and turns the compass.
+		// An external GPS on a serial port (through the NMEA decoder) and the built-in GPS driver (port 0):
+		// timer1 shows the fix, the time in the time zone, asks for the hourly chime and turns the compass.
 		[Theory]
 		[InlineData(AppRun.SerialGps, "true", " Sat. :08", "12:00:00")]
 		[InlineData(null, "false", " Sat. :8", "12:00")]
@@ -39,7 +39,7 @@ namespace APro.Tests
 			}, port);
 		}
 
-		// Job 4: over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
+		// Over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
 		[Theory]
 		[InlineData(null)]
 		[InlineData(AppRun.SerialGps)]

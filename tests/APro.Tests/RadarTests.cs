@@ -36,7 +36,7 @@ namespace APro.Tests
 				id, lat, lon, encrypt(vel), encrypt(rumbo), type, distance));
 		}
 
-		// Jobs 5 (serial GPS, timer2_tick1) and 6 (built-in GPS, timer2_tick2): the radars ahead are listed by
+		// Serial GPS (timer2_tick1) and built-in GPS (timer2_tick2): the radars ahead are listed by
 		// distance and the nearest, within 450 m and facing this way, is warned of.
 		[Theory]
 		[InlineData(AppRun.SerialGps)]
@@ -55,7 +55,7 @@ namespace APro.Tests
 			}, port);
 		}
 
-		// Job 7: timer3 shows the metres left; over the radar's limit they turn red with a looping sound; once the
+		// Timer3 shows the metres left; over the radar's limit they turn red with a looping sound; once the
 		// distance grows the alarm clears and the radar leaves the list.
 		[Fact]
 		public void AlarmFollowsTheRadarUntilItIsPassed()
@@ -74,7 +74,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 8: tapping the alarm image (the run-time event app_start adds) mutes the radar and clears the alarm.
+		// Tapping the alarm image (the run-time event app_start adds) mutes the radar and clears the alarm.
 		[Fact]
 		public void TappingTheAlarmMutesTheRadar()
 		{
@@ -89,7 +89,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 9: passing a section's start (type 3) opens the average-speed screen; over the limit it turns red
+		// Passing a section's start (type 3) opens the average-speed screen; over the limit it turns red
 		// with the looping sound; a tap closes it.
 		[Fact]
 		public void SectionStartOpensTheAverageSpeedScreen()
@@ -123,7 +123,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 10: a tunnel section (type 13, left out of Lite's enabled types, enabled here) shows its minimum
+		// A tunnel section (type 13, left out of Lite's enabled types, enabled here) shows its minimum
 		// time, counts down with timer4, sounds at 30 and closes on a tap.
 		[Fact]
 		public void TunnelSectionCountsDownItsMinimumTime()

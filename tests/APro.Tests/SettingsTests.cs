@@ -18,7 +18,7 @@ namespace APro.Tests
 			typeof(Control).GetMethod(got ? "OnGotFocus" : "OnLostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { System.EventArgs.Empty });
 		}
 
-		// Job 11: Config > GPS loads the GPS row; Guardar writes it, sets the port (serial) or reopens the
+		// Config > GPS loads the GPS row; Guardar writes it, sets the port (serial) or reopens the
 		// driver (built-in), clears the position and reconnects.
 		[Theory]
 		[InlineData(null)]
@@ -79,7 +79,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 12: Opciones > Limitador Velocidad loads LIMITADOR, the quick buttons pick their limit, Guardar writes
+		// Opciones > Limitador Velocidad loads LIMITADOR, the quick buttons pick their limit, Guardar writes
 		// it and the limiter uses it at once, with a sound file chosen by its full path.
 		[Fact]
 		public void LimiterSettingsLoadPickAndSave()
@@ -139,7 +139,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Jobs 13 and 14: the licence screen, and the map-update screen with its Volver button.
+		// The licence screen, and the map-update screen with its Volver button.
 		[Fact]
 		public void LicenceAndMapUpdateScreensOpenAndClose()
 		{
@@ -162,7 +162,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 15: Acerca shows the map version of SystemLite.tsi.
+		// Acerca shows the map version of SystemLite.tsi.
 		[Fact]
 		public void AboutShowsTheMapVersion()
 		{
@@ -173,7 +173,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 16: Salir closes both databases and ends the program.
+		// Salir closes both databases and ends the program.
 		[Fact]
 		public void ExitClosesTheDatabasesAndEndsTheProgram()
 		{

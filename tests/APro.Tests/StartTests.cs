@@ -8,7 +8,7 @@ namespace APro.Tests
 {
 	public class StartTests
 	{
-		// Job 1: the start reads the shipped settings, connects the built-in GPS (port 0) and shows the main
+		// The start reads the shipped settings, connects the built-in GPS (port 0) and shows the main
 		// screen, scaled to the 480x640 screen, with its menus and the compass needle.
 		[Fact]
 		public void StartShowsTheMainScreenFromTheShippedSettings()

@@ -7,7 +7,7 @@ namespace APro.Tests
 {
 	public class UserDataTests
 	{
-		// Job 17: tapping Memorizar stores the position, heading and time of the fix in DATOS_USUARIO.
+		// Tapping Memorizar stores the position, heading and time of the fix in DATOS_USUARIO.
 		[Fact]
 		public void MemorizeStoresThePosition()
 		{
@@ -21,7 +21,7 @@ namespace APro.Tests
 			});
 		}
 
-		// Job 18: Opciones > Alarmas antena lists AvisosRD.txt; Limpiar empties the table and the file; Cerrar closes.
+		// Opciones > Alarmas antena lists AvisosRD.txt; Limpiar empties the table and the file; Cerrar closes.
 		[Fact]
 		public void AntennaAlarmsAreListedClearedAndClosed()
 		{
