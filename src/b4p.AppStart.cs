@@ -81,7 +81,7 @@ namespace Dbasic
                 {
                     CEnhancedObject.htShemotAzamim.Add(__main_ni, "__main_ni");
                 }
-                __main_ni.Version6andAbove = bool.Parse("true".ToLower(cul));
+                __main_ni.Version6andAbove = true;
                 __main_ni.Add();
                 dateFormat = "dd/mm/yyyy".ToLower(cul).Replace("m", "M");
                 errorCatchState = 1;
@@ -231,7 +231,7 @@ namespace Dbasic
                 __main_formlib.Resize += CEnhancedObject.MetapelEruim;
                 __main_formlib.TextAlignment(CEnhancedObject.GetControlStringOrRef("main", "Label1"), (int)((double)__main_formlib.alLeft));
                 __main_formlib.TextAlignment(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), (int)((double)__main_formlib.alRight));
-                __main_formlib.MinimizeBox = bool.Parse("true".ToLower(cul));
+                __main_formlib.MinimizeBox = true;
                 __main_formlib_resize();
                 htControls.Remove("__main_qryconfig");
                 __main_qryconfig = new B4PSQL.Command("", __main_dbconfig.Value);
@@ -314,9 +314,9 @@ namespace Dbasic
                     }
                 }
                 __main_mnuconnect_click();
-                __main_timer2.Enabled = bool.Parse("true".ToLower(cul));
+                __main_timer2.Enabled = true;
                 __main_fpral.show();
-                __main_fpral.ForeLayer = bool.Parse("true".ToLower(cul));
+                __main_fpral.ForeLayer = true;
                 if (LCompareEqual(var__main_gblfactorancho, "1"))
                 {
                     __main_fpral.drawImage(__main_fpral.graphics, this.Other.GetBitmapFromString(__main_imagelist1[3]), (int)((double)(130 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)))), (int)((double)(0 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul))))));

@@ -200,7 +200,7 @@ namespace Dbasic
 				var__main_tmedia="1";
 				__main_formlib.TextAlignment(CEnhancedObject.GetControlStringOrRef("main", "LblTCCGpsVelActual"), (int)(double)__main_formlib.alRight);
 				__main_formlib.TextAlignment(CEnhancedObject.GetControlStringOrRef("main", "LblTCCGpsVMedia"), (int)(double)__main_formlib.alRight);
-				__main_timer5.Enabled = bool.Parse("true");
+				__main_timer5.Enabled = true;
 				return "";
 			}
 			catch(Exception ex)
@@ -243,7 +243,7 @@ namespace Dbasic
 					var__main_estoysonando=("false");
 					if(LCompareEqual(var__main_estoysonando, "false")) {
 						var__main_estoysonando=("true");
-						__main_timer10.Enabled = bool.Parse("true");
+						__main_timer10.Enabled = true;
 						__main_fmod1.Play(b4pdir + "\\4.wav");
 					}
 					__main_lbltcsgpshoraentrada.ForeColor = Color.FromArgb(-16743936);
@@ -332,13 +332,13 @@ namespace Dbasic
 					err=1;
 					if(LCompareEqual(var__main_gpsexterno, "true")) {
 						if(__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToLower(cul) == ("true")) {
-							__main_serial1.PortOpen = bool.Parse("false");
+							__main_serial1.PortOpen = false;
 						}
 						__main_label1.Text=("Intentando conectar...");
-						__main_label1.Visible = bool.Parse("true");
-						__main_serial1.PortOpen = bool.Parse("true");
+						__main_label1.Visible = true;
+						__main_serial1.PortOpen = true;
 						__main_label1.Text=("Puerto serie abierto.");
-						__main_timer1.Enabled = bool.Parse("true");
+						__main_timer1.Enabled = true;
 						htControls.Remove((object)("__main_fmod1"));
 						__main_fmod1=new FMOD.FMOD();
 						htControls.Add((object)("__main_fmod1"), __main_fmod1);
@@ -347,7 +347,7 @@ namespace Dbasic
 					}
 					else {
 						__main_label1.Text=("Intentando conectar...");
-						__main_label1.Visible = bool.Parse("true");
+						__main_label1.Visible = true;
 						__main_label1.Refresh();
 						__main_gpsdrv.Open();
 						if(__main_gpsdrv.Opened.ToString(cul).ToLower(cul) == ("true")) {
@@ -356,7 +356,7 @@ namespace Dbasic
 						else {
 							__main_label1.Text=("Error al abrir GPS Driver " + var__main_puerto);
 						}
-						__main_timer1.Enabled = bool.Parse("true");
+						__main_timer1.Enabled = true;
 						htControls.Remove((object)("__main_fmod1"));
 						__main_fmod1=new FMOD.FMOD();
 						htControls.Add((object)("__main_fmod1"), __main_fmod1);

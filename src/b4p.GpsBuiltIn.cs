@@ -37,10 +37,10 @@ if(__main_gpsdrv.SatelliteUsedCount>2.0){
 var__main_actsat="true";
 var__main_heperdidoelsatelite="0";
 if(LCompareEqual(var__main_actgps,"true")||LCompareEqual(var__main_aviso_activo,"true")){
-__main_panel1.Visible=("false".ToLower(cul))=="true";
+__main_panel1.Visible=false;
 }
 else{
-__main_panel1.Visible=("true".ToLower(cul))=="true";
+__main_panel1.Visible=true;
 }
 if(__main_gpsdrv.SatelliteUsedCount<=16&&(__main_gpsdrv.SatelliteUsedCount.ToString(cul))!="00"){
 __main_label1.Text=" Sat. :"+(__main_gpsdrv.SatelliteUsedCount.ToString(cul));
@@ -77,21 +77,21 @@ if((!LCompareEqual(var__main_limitador_vel,"0"))&&(LCompareEqual(var__main_actgp
 if((Double.Parse(__main_vel.Text,cul))>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100&&LCompareEqual(var__main_aviso_activo,"false")){
 var__main_aviso_activo="true";
 Other.Sound(File.Exists(var__main_fichero_aviso_vel)?var__main_fichero_aviso_vel:Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_vel));
-__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),true,false,false,false);
 __main_vel.ForeColor=Color.FromArgb(unchecked((int)0xFFFF0000));
 __main_imgsignal.BringToFront();
 __main_imgsignal.MyBitmap=Other.GetBitmapFromString(__main_imagelist1[2]);
 __main_imgsignal.Text=var__main_limitador_vel;
-__main_imgsignal.Visible=("true".ToLower(cul))=="true";
-__main_panel1.Visible=("false".ToLower(cul))=="true";
+__main_imgsignal.Visible=true;
+__main_panel1.Visible=false;
 }
 else if((Double.Parse(__main_vel.Text,cul)>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100)&&LCompareEqual(var__main_aviso_activo,"true")){
 }
 else if(Double.Parse(__main_vel.Text,cul)<=(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul))/100)){
-__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main","Vel"),false,false,false,false);
 __main_vel.ForeColor=Color.FromArgb(unchecked((int)0xFF000000));
 var__main_aviso_activo="false";
-__main_imgsignal.Visible=("false".ToLower(cul))=="true";
+__main_imgsignal.Visible=false;
 }
 }
 }
@@ -201,7 +201,7 @@ return "";
 }
 private string __main_txtficheroavisolimitador_gotfocus(){
 try{
-inputPanel.Enabled=("true".ToLower(cul))=="true";
+inputPanel.Enabled=true;
 return "";}
 catch(Exception e){
 ShowError(e,"__main_txtficheroavisolimitador_gotfocus");

@@ -22,8 +22,8 @@ __s=1;
 Application.DoEvents();
 if (__main_serial1.InBufferCount > 0d) { a=__main_serial1.InputString();
 __main_gps1.GPSStream(a);
-if(LCompareEqual(var__main_actgps, "true")||LCompareEqual(var__main_aviso_activo, "true")){((Control)__main_panel1).Visible=bool.Parse("false".ToLower(cul));}
-else{((Control)__main_panel1).Visible=bool.Parse("true".ToLower(cul));};
+if(LCompareEqual(var__main_actgps, "true")||LCompareEqual(var__main_aviso_activo, "true")){((Control)__main_panel1).Visible=false;}
+else{((Control)__main_panel1).Visible=true;};
 if (__main_gps1.Status == "A") { var__main_actsat = "true";
 var__main_heperdidoelsatelite = "0";
 if (double.Parse(__main_gps1.NumberOfSatellites, cul) <= 16d && __main_gps1.NumberOfSatellites != "00") {((Control)__main_label1).Text=("" + " Sat. :" + "" + __main_gps1.NumberOfSatellites + "");}
@@ -56,19 +56,19 @@ __main_vel.Text=(double.Parse(__main_gps1.SpeedOverGround, cul).ToString(d, cul)
 };
 };
 if (!(LCompareEqual(var__main_limitador_vel, "0"))&&LCompareEqual(var__main_actgps, "false")) { if (double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d && LCompareEqual(var__main_aviso_activo, "false")) { var__main_aviso_activo = "true";
-((Control)__main_panel1).Visible=bool.Parse("false".ToLower(cul));
-Other.Sound(File.Exists(var__main_fichero_aviso_vel) ? var__main_fichero_aviso_vel : Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_vel));__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+((Control)__main_panel1).Visible=false;
+Other.Sound(File.Exists(var__main_fichero_aviso_vel) ? var__main_fichero_aviso_vel : Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_vel));__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),true,false,false,false);
 __main_vel.ForeColor = Color.FromArgb(-65536);
 __main_imgsignal.BringToFront();
 __main_imgsignal.MyBitmap = Other.GetBitmapFromString(__main_imagelist1[2]);
 __main_imgsignal.Text = var__main_limitador_vel;
-__main_imgsignal.Visible = bool.Parse("true".ToLower(cul));
-((Control)__main_panel1).Visible=bool.Parse("false".ToLower(cul));
+__main_imgsignal.Visible = true;
+((Control)__main_panel1).Visible=false;
 }
-else if (!(double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d) || !LCompareEqual(var__main_aviso_activo, "true")) { if (double.Parse(__main_vel.Text, cul) <= (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + ((var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d)) {__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+else if (!(double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d) || !LCompareEqual(var__main_aviso_activo, "true")) { if (double.Parse(__main_vel.Text, cul) <= (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + ((var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d)) {__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),false,false,false,false);
 __main_vel.ForeColor = Color.FromArgb(-16777216);
 var__main_aviso_activo = "false";
-__main_imgsignal.Visible = bool.Parse("false".ToLower(cul));
+__main_imgsignal.Visible = false;
 };
 };
 };
@@ -119,8 +119,8 @@ __main_temp.dataTable.AcceptChanges();
 }
 else{var__main_lecturasvacias = ((var__main_lecturasvacias == "" ? 0d : double.Parse(var__main_lecturasvacias, cul)) + 1d).ToString(cul);
 if ((var__main_lecturasvacias == "" ? 0d : double.Parse(var__main_lecturasvacias, cul)) >= 5d) { var__main_lecturasvacias = "0";
-__main_timer1.Enabled = bool.Parse("false".ToLower(cul));
-__main_serial1.PortOpen = bool.Parse("false".ToLower(cul));
+__main_timer1.Enabled = false;
+__main_serial1.PortOpen = false;
 ((Control)__main_label1).Text=("Sin conexión!");
 __main_gps1.GPSBuffer = "";
 if (MessageBox.Show("GPS se desconectó.\r\n¿Desea reconectar?","",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) == DialogResult.Yes) { __main_mnuconnect_click();
@@ -176,7 +176,7 @@ __main_qryconfig.CommandText=(__main_qryconfig.CommandText + " WHERE ID=1");
 __main_dbconfig.BeginTransaction();
 __main_qryconfig.ExecuteNonQuery();
 __main_dbconfig.EndTransaction();
-if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = bool.Parse("false".ToLower(cul));
+if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = false;
 }
 ;
 var__main_puerto = ((Control)__main_txtpuerto).Text;
@@ -196,7 +196,7 @@ var__main_ancho_escaneo = __main_numgpsancho.Value.ToString(cul);
 ((Control)__main_fecha).Text=("");
 ((Control)__main_hora).Text=("");
 __main_mnuconnect_click();
-__main_timer2.Enabled = bool.Parse("true".ToLower(cul));
+__main_timer2.Enabled = true;
 return "";
 }catch(Exception _ex){
 ShowError(_ex, "__main_fgps_close");

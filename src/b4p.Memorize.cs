@@ -220,8 +220,8 @@ line=1;
 
 		var__main_tgps3 = __main_timer3.Enabled.ToString(cul).ToLower(cul);
 		var__main_tgps2 = __main_timer2.Enabled.ToString(cul).ToLower(cul);
-		__main_timer2.Enabled = bool.Parse("false".ToLower(cul));
-		__main_timer3.Enabled = bool.Parse("false".ToLower(cul));
+		__main_timer2.Enabled = false;
+		__main_timer3.Enabled = false;
 		if (LCompareEqual(var__main_gpsexterno, "true")) 
 {
 		var__main_la = (__main_gps1.DecimalLatitude).ToString(cul);
@@ -238,7 +238,7 @@ else
 		if (LCompareEqual(var__main_estoysonando, "false")) 
 {
 		var__main_estoysonando = "true";
-		__main_timer10.Enabled = bool.Parse("true".ToLower(cul));
+		__main_timer10.Enabled = true;
 		__main_fmod1.Play((b4pdir+"\\guardar.wav"));
 };
 

@@ -14,18 +14,18 @@ namespace Dbasic
                 __main_fpral.BringToFront();
                 var__main_actgps = "true";
                 var__main_actalarmatramo = "false";
-                __main_temp.Enabled = Boolean.Parse("false".ToLower(cul));
-                __main_timer2.Enabled = Boolean.Parse("false".ToLower(cul));
-                __main_panel1.Visible = Boolean.Parse("false".ToLower(cul));
+                __main_temp.Enabled = false;
+                __main_timer2.Enabled = false;
+                __main_panel1.Visible = false;
                 var__main_templat1 = var__main_localvarlat;
                 var__main_templon1 = var__main_localvarlon;
                 var__main_tempi = var__main_i;
                 __main_lblavisocrta.ForeColor = Color.FromArgb(-16777216);
                 __main_lblavisocrta.Text =
-                    (String) (__main_temp.GetCell("Carretera", (int) ((var__main_i == "") ? 0 : Double.Parse(var__main_i, cul)), Boolean.Parse("true".ToLower(cul))));
+                    (String) (__main_temp.GetCell("Carretera", (int) ((var__main_i == "") ? 0 : Double.Parse(var__main_i, cul)), true));
                 __main_lbldistancia.ForeColor = Color.FromArgb(-16777216);
                 if (((String)
-                     (__main_temp.GetCell("PK", (int) ((var__main_i == "") ? 0 : Double.Parse(var__main_i, cul)), Boolean.Parse("true".ToLower(cul))))) != "0")
+                     (__main_temp.GetCell("PK", (int) ((var__main_i == "") ? 0 : Double.Parse(var__main_i, cul)), true))) != "0")
                 {
                     __main_lblavisocrta.Text = __main_lblavisocrta.Text +
                                                " P.K: " +
@@ -33,7 +33,7 @@ namespace Dbasic
                                                (__main_temp.GetCell("PK",
                                                                     (int) ((var__main_i == "")
                                                                         ? 0 : Double.Parse(var__main_i, cul)),
-                                                                    Boolean.Parse("true".ToLower(cul))));
+                                                                    true));
                 }
                 __main_imgalarmagps.MyBitmap =
                     Other.GetBitmapFromString(b4pdir + "\\" +
@@ -41,16 +41,16 @@ namespace Dbasic
                                               (__main_temp.GetCell("Tipo",
                                                                    (int) ((var__main_i == "")
                                                                        ? 0 : Double.Parse(var__main_i, cul)),
-                                                                   Boolean.Parse("true".ToLower(cul)))) + ".gif");
+                                                                   true)) + ".gif");
                 if (((String)
                      (__main_temp.GetCell("Vel", (int) ((var__main_i == "") ? 0 : Double.Parse(var__main_i, cul)),
-                                          Boolean.Parse("true".ToLower(cul))))) != "0")
+                                          true))) != "0")
                 {
                     __main_imglimitegps.Text = (String)
                                                (__main_temp.GetCell("Vel",
                                                                     (int) ((var__main_i == "")
                                                                         ? 0 : Double.Parse(var__main_i, cul)),
-                                                                    Boolean.Parse("true".ToLower(cul))));
+                                                                    true));
                 }
                 else
                 {
@@ -63,7 +63,7 @@ namespace Dbasic
                          (__main_temp.GetCell("Nivel",
                                               (int) ((var__main_i == "")
                                                   ? 0 : Double.Parse(var__main_i, cul)),
-                                              Boolean.Parse("true".ToLower(cul))))) == "0")
+                                              true))) == "0")
                     {
                         var__main_tempi = var__main_tempi;
                     }
@@ -71,7 +71,7 @@ namespace Dbasic
                               (__main_temp.GetCell("Nivel",
                                                    (int) ((var__main_i == "")
                                                        ? 0 : Double.Parse(var__main_i, cul)),
-                                                   Boolean.Parse("true".ToLower(cul))))) != "1")
+                                                   true))) != "1")
                     {
                         Other.Sound(
                             System.IO.Path.Combine(b4pdir,
@@ -81,14 +81,14 @@ namespace Dbasic
                                                                         (int) ((var__main_i == "")
                                                                             ? 0
                                                                             : Double.Parse(var__main_i, cul)),
-                                                                        Boolean.Parse("true".ToLower(cul)))) + ".wav"));
+                                                                        true)) + ".wav"));
                     }
                     else if (Double.Parse(__main_vel.Text, cul) >
                              ((double)
                               (__main_temp.GetCell("Vel",
                                                    (int) ((var__main_i == "")
                                                        ? 0 : Double.Parse(var__main_i, cul)),
-                                                   Boolean.Parse("false".ToLower(cul))))))
+                                                   false))))
                     {
                         Other.Sound(
                             System.IO.Path.Combine(b4pdir,
@@ -98,12 +98,12 @@ namespace Dbasic
                                                                         (int) ((var__main_i == "")
                                                                             ? 0
                                                                             : Double.Parse(var__main_i, cul)),
-                                                                        Boolean.Parse("true".ToLower(cul)))) + ".wav"));
+                                                                        true)) + ".wav"));
                     }
-                    __main_timer10.Enabled = Boolean.Parse("true".ToLower(cul));
+                    __main_timer10.Enabled = true;
                 }
-                __main_timer3.Enabled = Boolean.Parse("true".ToLower(cul));
-                __main_panelalarmaaviso.Visible = Boolean.Parse("true".ToLower(cul));
+                __main_timer3.Enabled = true;
+                __main_panelalarmaaviso.Visible = true;
                 return "";
             }
             catch (Exception err)

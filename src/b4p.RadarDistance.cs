@@ -11,9 +11,9 @@ namespace Dbasic
 		{
 			try
 			{
-				__main_timer4.Enabled = bool.Parse("false".ToLower(cul));
-				__main_timer1.Enabled = bool.Parse("true".ToLower(cul));
-				__main_timer2.Enabled = bool.Parse("true".ToLower(cul));
+				__main_timer4.Enabled = false;
+				__main_timer1.Enabled = true;
+				__main_timer2.Enabled = true;
 				return "";
 			}
 			catch (Exception ex)
@@ -108,8 +108,8 @@ namespace Dbasic
 				{
 					if ((double.Parse((__main_vel.Text), cul)) > (double.Parse(__main_imglimitegps.Text, cul)))
 					{
-						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "Vel"), bool.Parse(("true").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)));
-						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), bool.Parse(("true").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)));
+						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "Vel"), true, false, false, false);
+						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), true, false, false, false);
 						__main_vel.ForeColor = Color.FromArgb(-65536);
 						__main_lbldistancia.ForeColor = Color.FromArgb(-65536);
 						if (LCompareEqual((string) (var__main_estoysonando), "false"))
@@ -128,8 +128,8 @@ namespace Dbasic
 					}
 					else
 					{
-						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "Vel"), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)));
-						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)), bool.Parse(("false").ToLower(cul)));
+						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "Vel"), false, false, false, false);
+						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), false, false, false, false);
 						__main_vel.ForeColor = Color.FromArgb(-16777216);
 						__main_lbldistancia.ForeColor = Color.FromArgb(-16777216);
 						if (LCompareEqual((string) (var__main_estoysonando), "true"))
@@ -160,7 +160,7 @@ namespace Dbasic
 						if (!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1))
 							CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
 						__main_fmod1.Play(b4pdir + @"\100.wav");
-						__main_timer10.Enabled = bool.Parse(("true").ToLower(cul));
+						__main_timer10.Enabled = true;
 					}
 				}
 				else

@@ -63,7 +63,7 @@ namespace Dbasic
 					if (err__main_timer2_tick1 == 1)
 					{
 						err__main_timer2_tick1 = 0;
-						(__main_timer2).Enabled = Boolean.Parse(("true").ToLower(cul));
+						(__main_timer2).Enabled = true;
 						return "";
 					}
 				}
@@ -79,7 +79,7 @@ namespace Dbasic
 				Lat2_lat= ((__main_gps1).DecimalLatitude).ToString(cul);
 				Lon2_lon= ((__main_gps1).DecimalLongitude).ToString(cul);
 				rbo= (__main_gps1).CourseOverGround;
-				(__main_timer2).Enabled = Boolean.Parse(("false").ToLower(cul));
+				(__main_timer2).Enabled = false;
 				if (LCompareEqual(var__main_contadortick2 , "5"))
 				{
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>=0) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=45)){
@@ -147,7 +147,7 @@ namespace Dbasic
 					{
 				CEnhancedObject.htShemotAzamim .Add(__main_dssystem, "__main_dssystem");}
 				(__main_dssystem).Value = (__main_qrysystem).ExecuteReader();
-				(__main_temp).Enabled = Boolean.Parse(("false").ToLower(cul));
+				(__main_temp).Enabled = false;
 				if ((((__main_dssystem).IsDBNull(0)).ToString(cul)).ToLower(cul) == "false") {
 				while ((((__main_dssystem).ReadNextRow()).ToString(cul)).ToLower(cul) == "true") {filtro= "false";
 				i= "0";
@@ -298,8 +298,8 @@ namespace Dbasic
 				} 
 				if (LCompareEqual(filtro,"false")) {
 				(__main_temp).Refresh ();
-				(__main_temp).Enabled = Boolean.Parse(("true").ToLower(cul));
-				(__main_timer2).Enabled = Boolean.Parse(("true").ToLower(cul));
+				(__main_temp).Enabled = true;
+				(__main_timer2).Enabled = true;
 				}
 				return "";
 			} 

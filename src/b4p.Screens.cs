@@ -26,7 +26,7 @@ namespace Dbasic
                     {
                         __ca = 1;
                         // veralarmastable.LoadCSV(AppPath & "\AvisosRD.txt",";",True,False)
-                        __veralarmas_veralarmastable.LoadCSV(b4pdir + "\\AvisosRD.txt", ";"[0], bool.Parse("true".ToLower(cul)), bool.Parse("false".ToLower(cul)));
+                        __veralarmas_veralarmastable.LoadCSV(b4pdir + "\\AvisosRD.txt", ";"[0], true, false);
                         // Return
                         return "";
                         // End If
@@ -85,11 +85,11 @@ namespace Dbasic
             try
             {
                 // timer1.Enabled=False
-                __main_timer1.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer1.Enabled = false;
                 // timer2.Enabled=False
-                __main_timer2.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer2.Enabled = false;
                 // timer3.Enabled=False
-                __main_timer3.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer3.Enabled = false;
                 // formlib.TextAlignment("main.lblTCSGpsHoraEntrada",formlib.alRight)
                 __main_formlib.TextAlignment(CEnhancedObject.GetControlStringOrRef("main", "LblTCSGpsHoraEntrada"), (int)__main_formlib.alRight);
                 // lblTCSGpsHoraEntrada.ForeColor = Color.FromArgb(-65536)
@@ -97,7 +97,7 @@ namespace Dbasic
                 // lblTCSGpsHoraEntrada.Text = (val(lblTCSINGPSdistancia.Text)+val(lblTCSINGPSdistancia.Text)*10/100)/1000/val(imgbtnTCSGpsSignal.Text)*3600
                 __main_lbltcsgpshoraentrada.Text = ((double.Parse(__main_lbltcsingpsdistancia.Text, cul) + double.Parse(__main_lbltcsingpsdistancia.Text, cul) * 10d / 100) / 1000 / double.Parse(__main_imgbtntcsgpssignal.Text, cul) * 3600).ToString(cul);
                 // timer4.Enabled = True
-                __main_timer4.Enabled = bool.Parse("true".ToLower(cul));
+                __main_timer4.Enabled = true;
                 // Return
                 return "";
                 // Catch
@@ -166,16 +166,16 @@ namespace Dbasic
             try
             {
                 // timer1.Enabled=False
-                __main_timer1.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer1.Enabled = false;
                 // timer2.Enabled=False
-                __main_timer2.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer2.Enabled = false;
                 // timer3.Enabled=False
-                __main_timer3.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer3.Enabled = false;
                 // If gpsexterno ="true" Then
                 if (LCompareEqual(var__main_gpsexterno, "true"))
                 {
                     // serial1.PortOpen="False"
-                    __main_serial1.PortOpen = bool.Parse("false".ToLower(cul));
+                    __main_serial1.PortOpen = false;
                     // Else
                 }
                 else
@@ -242,13 +242,13 @@ namespace Dbasic
                 if (__main_dsconfig.GetValue(14) == "S")
                 {
                     // chkboxgpsConfig.Checked = True
-                    __main_chkboxgpsconfig.Checked = bool.Parse("true".ToLower(cul));
+                    __main_chkboxgpsconfig.Checked = true;
                     // Else
                 }
                 else
                 {
                     // chkboxgpsConfig.Checked = False
-                    __main_chkboxgpsconfig.Checked = bool.Parse("false".ToLower(cul));
+                    __main_chkboxgpsconfig.Checked = false;
                     // End If
                 }
                 // dsconfig.Close
@@ -465,7 +465,7 @@ namespace Dbasic
             try
             {
                 // timer5.Enabled = False
-                __main_timer5.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer5.Enabled = false;
                 // Return
                 return "";
                 // Catch
@@ -599,13 +599,13 @@ namespace Dbasic
             try
             {
                 // timer3.Enabled=False
-                __main_timer3.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer3.Enabled = false;
                 // panelAlarmaAviso.Visible = False
-                __main_panelalarmaaviso.Visible = bool.Parse("false".ToLower(cul));
+                __main_panelalarmaaviso.Visible = false;
                 // temp.Enabled = True
-                __main_temp.Enabled = bool.Parse("true".ToLower(cul));
+                __main_temp.Enabled = true;
                 // timer2.Enabled = True
-                __main_timer2.Enabled = bool.Parse("true".ToLower(cul));
+                __main_timer2.Enabled = true;
                 // var_actgps ="false"
                 var__main_actgps = "false";
                 // lbldistancia.Text="2000"
@@ -629,19 +629,19 @@ namespace Dbasic
                 // Panel1.BringToFront
                 __main_panel1.BringToFront();
                 // Panel1.Visible=True
-                __main_panel1.Visible = bool.Parse("true".ToLower(cul));
+                __main_panel1.Visible = true;
                 // Label4.Visible = True
-                __main_label4.Visible = bool.Parse("true".ToLower(cul));
+                __main_label4.Visible = true;
                 // Label5.Visible = True
-                __main_label5.Visible = bool.Parse("true".ToLower(cul));
+                __main_label5.Visible = true;
                 // Label6.Visible = True
-                __main_label6.Visible = bool.Parse("true".ToLower(cul));
+                __main_label6.Visible = true;
                 // Label7.Visible = True
-                __main_label7.Visible = bool.Parse("true".ToLower(cul));
+                __main_label7.Visible = true;
                 // Label8.Visible = True
-                __main_label8.Visible = bool.Parse("true".ToLower(cul));
+                __main_label8.Visible = true;
                 // Image1.Visible = True
-                __main_image1.Visible = bool.Parse("true".ToLower(cul));
+                __main_image1.Visible = true;
                 // Panel1.Refresh
                 __main_panel1.Refresh();
                 // Return
@@ -746,7 +746,7 @@ namespace Dbasic
                 // Application.DoEvents
                 System.Windows.Forms.Application.DoEvents();
                 // timer10.Enabled = False
-                __main_timer10.Enabled = bool.Parse("false".ToLower(cul));
+                __main_timer10.Enabled = false;
                 // estoysonando = "false"
                 var__main_estoysonando = "false";
                 // Return
@@ -820,7 +820,7 @@ namespace Dbasic
                     // veralarmastable.dataTable.AcceptChanges
                     __veralarmas_veralarmastable.dataTable.AcceptChanges();
                     // veralarmastable.SaveCSV(AppPath & "\AvisosRD.txt",";",False)
-                    __veralarmas_veralarmastable.SaveCSV(b4pdir + "\\AvisosRD.txt", ";"[0], bool.Parse("false".ToLower(cul)));
+                    __veralarmas_veralarmastable.SaveCSV(b4pdir + "\\AvisosRD.txt", ";"[0], false);
                     // End If
                 }
                 // Return
