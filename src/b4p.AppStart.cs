@@ -319,11 +319,11 @@ namespace Dbasic
                 __main_fpral.ForeLayer = true;
                 if (LCompareEqual(var__main_gblfactorancho, "1"))
                 {
-                    __main_fpral.drawImage(__main_fpral.graphics, this.Other.GetBitmapFromString(__main_imagelist1[3]), (int)((double)(130 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)))), (int)((double)(0 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul))))));
+                    __main_fpral.drawImage(__main_fpral.graphics, this.Other.GetBitmapFromString(__main_imagelist1[3]), (int)((130 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)))), (int)((0 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul))))));
                 }
                 else
                 {
-                    __main_fpral.drawImage(__main_fpral.graphics, this.Other.GetBitmapFromString(__main_imagelist1[6]), (int)((double)(130 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)))), (int)((double)(0 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul))))));
+                    __main_fpral.drawImage(__main_fpral.graphics, this.Other.GetBitmapFromString(__main_imagelist1[6]), (int)((130 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)))), (int)((0 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul))))));
                 }
                 ((System.Array)var__main_points).SetValue((180 * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul))).ToString(cul), 0, 0);
                 ((System.Array)var__main_points).SetValue((50 * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)))).ToString(cul), 0, 1);

@@ -227,16 +227,16 @@ namespace Dbasic
 				__main_lbltcsgpshoraentrada.Text=(double.Parse(__main_lbltcsgpshoraentrada.Text, cul) - 1).ToString(cul);
 				if(__main_lbltcsgpshoraentrada.Text == ("30")) {
 					var__main_estoysonando=("true");
-					htControls.Remove((object)("__main_fmod1"));
+					htControls.Remove("__main_fmod1");
 					__main_fmod1=new FMOD.FMOD();
-					htControls.Add((object)("__main_fmod1"), __main_fmod1);
+					htControls.Add("__main_fmod1", __main_fmod1);
 					if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
 					__main_fmod1.PlayLoop(b4pdir + "\\fintramo.mp3");
 				}
 				else if(__main_lbltcsgpshoraentrada.Text == ("0")) {
-					htControls.Remove((object)("__main_fmod1"));
+					htControls.Remove("__main_fmod1");
 					__main_fmod1=new FMOD.FMOD();
-					htControls.Add((object)("__main_fmod1"), __main_fmod1);
+					htControls.Add("__main_fmod1", __main_fmod1);
 					if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
 					__main_fmod1.Play("");
 					__main_fmod1.Stop1();
@@ -262,14 +262,14 @@ namespace Dbasic
 			try {
 				__main_imgbuttonlimitador.MyBitmap = Other.GetBitmapFromString(__main_imagelist1[0]);
 				__main_imglimitadorvel.MyBitmap = Other.GetBitmapFromString(__main_imagelist1[1]);
-				htControls.Remove((object)("__main_qryconfig"));
+				htControls.Remove("__main_qryconfig");
 				__main_qryconfig=new B4PSQL.Command("", __main_dbconfig.Value);
-				htControls.Add((object)("__main_qryconfig"), __main_qryconfig);
+				htControls.Add("__main_qryconfig", __main_qryconfig);
 				if(!CEnhancedObject.htShemotAzamim.Contains(__main_qryconfig)) CEnhancedObject.htShemotAzamim.Add(__main_qryconfig, "__main_qryconfig");
 				__main_qryconfig.CommandText=("SELECT * FROM LIMITADOR WHERE ID=1");
-				htControls.Remove((object)("__main_dsconfig"));
+				htControls.Remove("__main_dsconfig");
 				__main_dsconfig=new B4PSQL.DataReader();
-				htControls.Add((object)("__main_dsconfig"), __main_dsconfig);
+				htControls.Add("__main_dsconfig", __main_dsconfig);
 				if(!CEnhancedObject.htShemotAzamim.Contains(__main_dsconfig)) CEnhancedObject.htShemotAzamim.Add(__main_dsconfig, "__main_dsconfig");
 				__main_dsconfig.Value=__main_qryconfig.ExecuteReader();
 				idx="0";
@@ -331,7 +331,7 @@ namespace Dbasic
 				else {
 					err=1;
 					if(LCompareEqual(var__main_gpsexterno, "true")) {
-						if(__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToLower(cul) == ("true")) {
+						if(__main_serial1.PortOpen.ToString(cul).ToLower(cul) == ("true")) {
 							__main_serial1.PortOpen = false;
 						}
 						__main_label1.Text=("Intentando conectar...");
@@ -339,9 +339,9 @@ namespace Dbasic
 						__main_serial1.PortOpen = true;
 						__main_label1.Text=("Puerto serie abierto.");
 						__main_timer1.Enabled = true;
-						htControls.Remove((object)("__main_fmod1"));
+						htControls.Remove("__main_fmod1");
 						__main_fmod1=new FMOD.FMOD();
-						htControls.Add((object)("__main_fmod1"), __main_fmod1);
+						htControls.Add("__main_fmod1", __main_fmod1);
 						if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
 						__main_fmod1.Play(b4pdir + "\\conGPS.wav");
 					}
@@ -357,9 +357,9 @@ namespace Dbasic
 							__main_label1.Text=("Error al abrir GPS Driver " + var__main_puerto);
 						}
 						__main_timer1.Enabled = true;
-						htControls.Remove((object)("__main_fmod1"));
+						htControls.Remove("__main_fmod1");
 						__main_fmod1=new FMOD.FMOD();
-						htControls.Add((object)("__main_fmod1"), __main_fmod1);
+						htControls.Add("__main_fmod1", __main_fmod1);
 						if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");
 						__main_fmod1.Play(b4pdir + "\\conGPS.wav");
 					}

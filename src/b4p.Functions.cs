@@ -38,7 +38,7 @@ namespace Dbasic {
 					var__main_la1=localVars[0];
 					if (err__main_calcular_distancia==1) {
 						err__main_calcular_distancia=0;
-						Convert.ToString((int)MessageBox.Show("Error al calcular los datos!","",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1), Dbasic.b4p.cul);
+						Convert.ToString((int)MessageBox.Show("Error al calcular los datos!","",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1), cul);
 						return "";
 					}
 				}
@@ -46,21 +46,21 @@ namespace Dbasic {
 				
 				var__main_la1 = var__main_lat1;
 				var__main_lo1 = var__main_lon1;
-				((double[])var__main_ll)[0] = (var__main_lat2=="" ? 0 : Convert.ToDouble(var__main_lat2, Dbasic.b4p.cul));
-				((double[])var__main_ll)[1] = (var__main_lon2=="" ? 0 : Convert.ToDouble(var__main_lon2, Dbasic.b4p.cul));
+				((double[])var__main_ll)[0] = (var__main_lat2=="" ? 0 : Convert.ToDouble(var__main_lat2, cul));
+				((double[])var__main_ll)[1] = (var__main_lon2=="" ? 0 : Convert.ToDouble(var__main_lon2, cul));
 				
-				__main_distance_course(var__main_la1,var__main_lo1,((double[])var__main_ll)[0].ToString(Dbasic.b4p.cul),((double[])var__main_ll)[1].ToString(Dbasic.b4p.cul));
+				__main_distance_course(var__main_la1,var__main_lo1,((double[])var__main_ll)[0].ToString(cul),((double[])var__main_ll)[1].ToString(cul));
 				var__main_dis = var__main_res;
 				
 				if (LCompareEqual(var__main_tipo_vel, "1")) {
 					var__main_km = ((string[])var__main_dis)[0];
-					var__main_resultado = Math.Round((var__main_km==null ? 0 : Convert.ToDouble(var__main_km=="" ? "0" : var__main_km, Dbasic.b4p.cul)) * 1.852, 3).ToString(Dbasic.b4p.cul);
+					var__main_resultado = Math.Round((var__main_km==null ? 0 : Convert.ToDouble(var__main_km=="" ? "0" : var__main_km, cul)) * 1.852, 3).ToString(cul);
 				} else if (LCompareEqual(var__main_tipo_vel, "2")) {
 					var__main_millas = ((string[])var__main_dis)[0];
-					var__main_resultado = Math.Round((var__main_millas==null ? 0 : Convert.ToDouble(var__main_millas=="" ? "0" : var__main_millas, Dbasic.b4p.cul)) * 1.151, 3).ToString(Dbasic.b4p.cul);
+					var__main_resultado = Math.Round((var__main_millas==null ? 0 : Convert.ToDouble(var__main_millas=="" ? "0" : var__main_millas, cul)) * 1.151, 3).ToString(cul);
 				} else {
 					var__main_nudos = ((string[])var__main_dis)[0];
-					var__main_resultado = Math.Round((var__main_nudos==null ? 0 : Convert.ToDouble(var__main_nudos=="" ? "0" : var__main_nudos, Dbasic.b4p.cul)), 3).ToString(Dbasic.b4p.cul);
+					var__main_resultado = Math.Round((var__main_nudos==null ? 0 : Convert.ToDouble(var__main_nudos=="" ? "0" : var__main_nudos, cul)), 3).ToString(cul);
 				}
 				return var__main_resultado;
 			} catch (Exception ex) {
@@ -155,13 +155,13 @@ namespace Dbasic {
 			string functionReturnValue= "";
 			try {
 				
-				var__funciones_n = var__funciones_str.Length.ToString(Dbasic.b4p.cul);
+				var__funciones_n = var__funciones_str.Length.ToString(cul);
 				do {
-					var__funciones_i = (var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, Dbasic.b4p.cul)) - 1;
-					var__funciones_n = var__funciones_i.ToString(Dbasic.b4p.cul);
+					var__funciones_i = (var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, cul)) - 1;
+					var__funciones_n = var__funciones_i.ToString(cul);
 				} while (var__funciones_i >= 0 && Convert.ToString(var__funciones_str[(int)var__funciones_i]) == " ");
 				
-				functionReturnValue = Other.SubString(var__funciones_str, (int)((0)), (int)(((var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, Dbasic.b4p.cul)) + 1)));
+				functionReturnValue = Other.SubString(var__funciones_str, 0, (int)(((var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, cul)) + 1)));
 				return functionReturnValue;
 			} catch (Exception ex) {
 				ShowError(ex,"__funciones_rtrim");
@@ -174,7 +174,7 @@ namespace Dbasic {
 			try {
 				
 				__main_opendialog1.Filter = "Fichero sonido|*.wav;*.mp3;";
-				var__main_r = ((int)__main_opendialog1.ShowDialog()).ToString(Dbasic.b4p.cul);
+				var__main_r = ((int)__main_opendialog1.ShowDialog()).ToString(cul);
 				
 				if (var__main_r != "2") {
 					__main_txtficheroavisolimitador.Text = __main_opendialog1.FileName;
@@ -226,17 +226,17 @@ namespace Dbasic {
 			string functionReturnValue= "";
 			try {
 				
-				var__main_string = __main_bit.StringToBytes(var__main_a, (int)((0)), (int)((var__main_a.Length)));
+				var__main_string = __main_bit.StringToBytes(var__main_a, 0, var__main_a.Length);
 				
-				var__main_secret = __main_crypto.Encrypt((((var__main_ed=="" ? 0 : Convert.ToDouble(var__main_ed, Dbasic.b4p.cul)) * 3) + 10 + 5).ToString(Dbasic.b4p.cul), ((byte[])var__main_string));
+				var__main_secret = __main_crypto.Encrypt((((var__main_ed=="" ? 0 : Convert.ToDouble(var__main_ed, cul)) * 3) + 10 + 5).ToString(cul), ((byte[])var__main_string));
 				
 				var__main_cont = "0";
 				
 				var__main_i = ((Array)var__main_secret).GetLength(0) - 1;
-				for (var__main_j = Convert.ToDouble(var__main_cont, Dbasic.b4p.cul); var__main_j <= var__main_i; var__main_j++) {
-					var__main_cont = var__main_j.ToString(Dbasic.b4p.cul);
+				for (var__main_j = Convert.ToDouble(var__main_cont, cul); var__main_j <= var__main_i; var__main_j++) {
+					var__main_cont = var__main_j.ToString(cul);
 					
-					var__main_res = __main_bit.DecToHex((int)(((byte[])var__main_secret)[(int)(var__main_cont=="" ? 0 : Convert.ToDouble(var__main_cont, Dbasic.b4p.cul))]));
+					var__main_res = __main_bit.DecToHex((int)(((byte[])var__main_secret)[(int)(var__main_cont=="" ? 0 : Convert.ToDouble(var__main_cont, cul))]));
 					
 					if (var__main_res.Length<2) {
 						var__main_res = "0" + var__main_res;
@@ -286,7 +286,7 @@ namespace Dbasic {
 		
 		private string __funciones_left (string var__funciones_str, string var__funciones_n) {
 			try {
-				return Other.SubString(var__funciones_str, (int)((0)), (int)(((var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, Dbasic.b4p.cul)))));
+				return Other.SubString(var__funciones_str, 0, (int)(((var__funciones_n=="" ? 0 : Convert.ToDouble(var__funciones_n, cul)))));
 			} catch (Exception ex) {
 				ShowError(ex,"__funciones_left");
 				return "";

@@ -48,8 +48,8 @@ __main_label1.Text=" Sat. :"+(__main_gpsdrv.SatelliteUsedCount.ToString(cul));
 else{
 __main_sin_satelites();
 }
-__main_lat.Text=Other.SubString((__main_gpsdrv.Latitude.ToString(cul)),0,(int)(9.0));
-__main_lon.Text=Other.SubString((__main_gpsdrv.Longitude.ToString(cul)),0,(int)(8.0));
+__main_lat.Text=Other.SubString((__main_gpsdrv.Latitude.ToString(cul)),0,9);
+__main_lon.Text=Other.SubString((__main_gpsdrv.Longitude.ToString(cul)),0,8);
 if((__main_gpsdrv.Heading.ToString(cul))==(__main_gpsdrv.InvalidData.ToString(cul))){
 __main_rumbo.Text="";
 }
@@ -65,10 +65,10 @@ var__main_aviso_activo="false";
 }
 else{
 if(LCompareEqual(var__main_tipo_vel,"1")){
-__main_vel.Text=(((loc_temp_es="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*(double)(1.852)).ToString(loc_temp_es,cul):(((int)((__main_gpsdrv.Speed)*(double)(1.852)))).ToString(loc_temp_es,cul));
+__main_vel.Text=(((loc_temp_es="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.852).ToString(loc_temp_es,cul):(((int)((__main_gpsdrv.Speed)*1.852))).ToString(loc_temp_es,cul));
 }
 else if(LCompareEqual(var__main_tipo_vel,"2")){
-__main_vel.Text=(((loc_temp_s="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*(double)(1.151)).ToString(loc_temp_s,cul):(((int)((__main_gpsdrv.Speed)*(double)(1.151)))).ToString(loc_temp_s,cul));
+__main_vel.Text=(((loc_temp_s="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.151).ToString(loc_temp_s,cul):(((int)((__main_gpsdrv.Speed)*1.151))).ToString(loc_temp_s,cul));
 }
 else if(LCompareEqual(var__main_tipo_vel,"3")){
 __main_vel.Text=(((loc_temp_vn="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Speed)).ToString(loc_temp_vn,cul):((int)((double)(__main_gpsdrv.Speed))).ToString(loc_temp_vn,cul));
@@ -97,30 +97,30 @@ __main_imgsignal.Visible=false;
 }
 if((__main_gpsdrv.Time.ToString(cul))!=(__main_gpsdrv.InvalidData.ToString(cul))){
 loc_temp_vd=(new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(dateFormat,cul);
-loc_temp_vd=(Other.SubString(loc_temp_vd,0,(int)(6.0)))+(Other.SubString(loc_temp_vd,(int)(8.0),(int)(2.0)));
+loc_temp_vd=(Other.SubString(loc_temp_vd,0,6))+(Other.SubString(loc_temp_vd,8,2));
 __main_fecha.Text=loc_temp_vd;
-if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))>24.0){
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
+if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))>24.0){
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
 }
-else if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))<0.0){
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))+24.0).ToString(cul);
+else if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))<0.0){
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))+24.0).ToString(cul);
 }
 else{
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,(int)(2.0)),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);
+loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);
 }
 if(LCompareEqual(loc_temp_vd,"24")){
 loc_temp_vd="00";
 }
 }
-loc_temp_vd=loc_temp_vd+":"+(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)));
+loc_temp_vd=loc_temp_vd+":"+(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2));
 __main_hora.Text=loc_temp_vd;
-if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)))=="00"&&LCompareEqual(var__main_aviso_hora,"1")){
+if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2))=="00"&&LCompareEqual(var__main_aviso_hora,"1")){
 if(LCompareEqual(var__main_avisado_hora,"false")){
 Other.Sound(Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_hora));
 var__main_avisado_hora="true";
 }
 }
-else if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),(int)(3.0),(int)(2.0)))=="01"&&LCompareEqual(var__main_aviso_hora,"1")){
+else if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2))=="01"&&LCompareEqual(var__main_aviso_hora,"1")){
 var__main_avisado_hora="false";
 }
 }
@@ -157,7 +157,7 @@ return "";
 }
 private string __main_left(string var__main_str,string var__main_n){
 try{
-return Other.SubString(var__main_str,(int)(0.0),(int)(((var__main_n)=="")?0:Double.Parse(var__main_n,cul)));}
+return Other.SubString(var__main_str,0,(int)(((var__main_n)=="")?0:Double.Parse(var__main_n,cul)));}
 catch(Exception e){
 ShowError(e,"__main_left");
 return "";
@@ -189,7 +189,7 @@ var loc_temp_n = "";
 try{
 loc_temp_n=((var__main_str.Length)+1.0).ToString(cul);
 do{
-loc_temp_es+=Other.SubString(var__main_str,(int)((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0),(int)(1.0));
+loc_temp_es+=Other.SubString(var__main_str,(int)((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0),1);
 loc_temp_n=((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0).ToString(cul);
 }
 while (((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))>0.0));

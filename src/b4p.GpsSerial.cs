@@ -22,17 +22,17 @@ __s=1;
 Application.DoEvents();
 if (__main_serial1.InBufferCount > 0d) { a=__main_serial1.InputString();
 __main_gps1.GPSStream(a);
-if(LCompareEqual(var__main_actgps, "true")||LCompareEqual(var__main_aviso_activo, "true")){((Control)__main_panel1).Visible=false;}
-else{((Control)__main_panel1).Visible=true;};
+if(LCompareEqual(var__main_actgps, "true")||LCompareEqual(var__main_aviso_activo, "true")){__main_panel1.Visible=false;}
+else{__main_panel1.Visible=true;};
 if (__main_gps1.Status == "A") { var__main_actsat = "true";
 var__main_heperdidoelsatelite = "0";
-if (double.Parse(__main_gps1.NumberOfSatellites, cul) <= 16d && __main_gps1.NumberOfSatellites != "00") {((Control)__main_label1).Text=("" + " Sat. :" + "" + __main_gps1.NumberOfSatellites + "");}
+if (double.Parse(__main_gps1.NumberOfSatellites, cul) <= 16d && __main_gps1.NumberOfSatellites != "00") {__main_label1.Text=("" + " Sat. :" + "" + __main_gps1.NumberOfSatellites + "");}
 else{__main_sin_satelites();}
-((Control)__main_lat).Text=(Other.SubString(__main_gps1.DecimalLatitude.ToString(cul),0,9));
-((Control)__main_lon).Text=(Other.SubString(__main_gps1.DecimalLongitude.ToString(cul),0,8));
-if (__main_gps1.CourseOverGround == "") {((Control)__main_rumbo).Text=("");}
+__main_lat.Text=(Other.SubString(__main_gps1.DecimalLatitude.ToString(cul),0,9));
+__main_lon.Text=(Other.SubString(__main_gps1.DecimalLongitude.ToString(cul),0,8));
+if (__main_gps1.CourseOverGround == "") {__main_rumbo.Text=("");}
 else{c = "F0".ToLower(cul);
-((Control)__main_rumbo).Text=(__main_dirrumbo(__main_gps1.CourseOverGround) + double.Parse(__main_gps1.CourseOverGround, cul).ToString(c, cul));
+__main_rumbo.Text=(__main_dirrumbo(__main_gps1.CourseOverGround) + double.Parse(__main_gps1.CourseOverGround, cul).ToString(c, cul));
 if (double.Parse(__main_gps1.SpeedOverGround, cul) > 3d) { __main_rotate(__main_gps1.CourseOverGround);
 }
 ;
@@ -56,14 +56,14 @@ __main_vel.Text=(double.Parse(__main_gps1.SpeedOverGround, cul).ToString(d, cul)
 };
 };
 if (!(LCompareEqual(var__main_limitador_vel, "0"))&&LCompareEqual(var__main_actgps, "false")) { if (double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d && LCompareEqual(var__main_aviso_activo, "false")) { var__main_aviso_activo = "true";
-((Control)__main_panel1).Visible=false;
+__main_panel1.Visible=false;
 Other.Sound(File.Exists(var__main_fichero_aviso_vel) ? var__main_fichero_aviso_vel : Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_vel));__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),true,false,false,false);
 __main_vel.ForeColor = Color.FromArgb(-65536);
 __main_imgsignal.BringToFront();
 __main_imgsignal.MyBitmap = Other.GetBitmapFromString(__main_imagelist1[2]);
 __main_imgsignal.Text = var__main_limitador_vel;
 __main_imgsignal.Visible = true;
-((Control)__main_panel1).Visible=false;
+__main_panel1.Visible=false;
 }
 else if (!(double.Parse(__main_vel.Text, cul) > (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d) || !LCompareEqual(var__main_aviso_activo, "true")) { if (double.Parse(__main_vel.Text, cul) <= (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + ((var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) + (var__main_limitador_vel == "" ? 0d : double.Parse(var__main_limitador_vel, cul)) * (var__main_porcentaje_limitador == "" ? 0d : double.Parse(var__main_porcentaje_limitador, cul)) / 100d)) {__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main",("Vel")),false,false,false,false);
 __main_vel.ForeColor = Color.FromArgb(-16777216);
@@ -73,19 +73,19 @@ __main_imgsignal.Visible = false;
 };
 };
 };
-if (__main_gps1.UTCDate != "") { ((Control)__main_fecha).Text=(Other.SubString(__main_gps1.UTCDate,0,2) + "/" + Other.SubString(__main_gps1.UTCDate,2,2) + "/" + Other.SubString(__main_gps1.UTCDate,4,2) + "");
-if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) > 24d) { ((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) - 24d).ToString(cul));
+if (__main_gps1.UTCDate != "") { __main_fecha.Text=(Other.SubString(__main_gps1.UTCDate,0,2) + "/" + Other.SubString(__main_gps1.UTCDate,2,2) + "/" + Other.SubString(__main_gps1.UTCDate,4,2) + "");
+if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) > 24d) { __main_hora.Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) - 24d).ToString(cul));
 }
-else if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) < 0d) { ((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) + 24d).ToString(cul));
+else if (double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) < 0d) { __main_hora.Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul)) + 24d).ToString(cul));
 }
-else{((Control)__main_hora).Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul))).ToString(cul));
+else{__main_hora.Text=((double.Parse(Other.SubString(__main_gps1.UTCTime,0,2), cul) + (var__main_huso == "" ? 0d : double.Parse(var__main_huso, cul))).ToString(cul));
 ;
 };
-if (((Control)__main_hora).Text == "24") {((Control)__main_hora).Text=("00");};
+if (__main_hora.Text == "24") {__main_hora.Text=("00");};
 ;
 }
 ;
-if (__main_gps1.UTCTime != "") { ((Control)__main_hora).Text=(((Control)__main_hora).Text + ":" + Other.SubString(__main_gps1.UTCTime,2,2) + ":" + Other.SubString(__main_gps1.UTCTime,4,2) + "");
+if (__main_gps1.UTCTime != "") { __main_hora.Text=(__main_hora.Text + ":" + Other.SubString(__main_gps1.UTCTime,2,2) + ":" + Other.SubString(__main_gps1.UTCTime,4,2) + "");
 }
 ;
 if (Other.SubString(__main_gps1.UTCTime,2,2) == "00" && Other.SubString(__main_gps1.UTCTime,4,2) == "00" && LCompareEqual(var__main_aviso_hora, "1")) { if (LCompareEqual(var__main_avisado_hora, "false")) { Other.Sound(Path.Combine(b4pdir, b4pdir + var__main_fichero_aviso_hora));
@@ -121,7 +121,7 @@ else{var__main_lecturasvacias = ((var__main_lecturasvacias == "" ? 0d : double.P
 if ((var__main_lecturasvacias == "" ? 0d : double.Parse(var__main_lecturasvacias, cul)) >= 5d) { var__main_lecturasvacias = "0";
 __main_timer1.Enabled = false;
 __main_serial1.PortOpen = false;
-((Control)__main_label1).Text=("Sin conexión!");
+__main_label1.Text=("Sin conexión!");
 __main_gps1.GPSBuffer = "";
 if (MessageBox.Show("GPS se desconectó.\r\n¿Desea reconectar?","",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) == DialogResult.Yes) { __main_mnuconnect_click();
 }
@@ -143,7 +143,7 @@ string __main_rtrim(string var__main_str) {
 string var__main_lon;
 var__main_lon="";
 try{
-var__main_lon = (var__main_str.Length.ToString(cul)).ToString(cul);
+var__main_lon = var__main_str.Length.ToString(cul);
 double c;
 do{
 c = (var__main_lon == "" ? 0d : double.Parse(var__main_lon, cul)) - 1d;
@@ -164,9 +164,9 @@ htControls.Add("__main_qryconfig",__main_qryconfig);
 if (!CEnhancedObject.htShemotAzamim.Contains(__main_qryconfig))
 CEnhancedObject.htShemotAzamim.Add(__main_qryconfig,"__main_qryconfig");
 __main_qryconfig.CommandText = ("UPDATE GPS ");
-__main_qryconfig.CommandText=(__main_qryconfig.CommandText + "SET PUERTO ='" + ((Control)__main_txtpuerto).Text.Replace("'", "''") + "', BAUDIOS=" + double.Parse(((Control)__main_txtbaudios).Text, cul).ToString(cul) + "");
-__main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", BITS=" + double.Parse(((Control)__main_txtbits).Text, cul).ToString(cul) + ", STOPBITS=" + double.Parse(((Control)__main_txtstopbits).Text, cul).ToString(cul) + "");
-__main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", PARIDAD='" + ((Control)__main_txtparidad).Text.Replace("'", "''") + "' ");
+__main_qryconfig.CommandText=(__main_qryconfig.CommandText + "SET PUERTO ='" + __main_txtpuerto.Text.Replace("'", "''") + "', BAUDIOS=" + double.Parse(__main_txtbaudios.Text, cul).ToString(cul) + "");
+__main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", BITS=" + double.Parse(__main_txtbits.Text, cul).ToString(cul) + ", STOPBITS=" + double.Parse(__main_txtstopbits.Text, cul).ToString(cul) + "");
+__main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", PARIDAD='" + __main_txtparidad.Text.Replace("'", "''") + "' ");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", FILTRO1_ESCANEO=" + __main_numgpsangulolow.Value.ToString(cul) + "");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", FILTRO2_ESCANEO=" + __main_numgpsangulohigh.Value.ToString(cul) + "");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", LARGO_ESCANEO=" + __main_numgpslargo.Value.ToString(cul) + "");
@@ -176,25 +176,25 @@ __main_qryconfig.CommandText=(__main_qryconfig.CommandText + " WHERE ID=1");
 __main_dbconfig.BeginTransaction();
 __main_qryconfig.ExecuteNonQuery();
 __main_dbconfig.EndTransaction();
-if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul).ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = false;
+if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = false;
 }
 ;
-var__main_puerto = ((Control)__main_txtpuerto).Text;
-__main_serial1.CommPort = (int)double.Parse(((Control)__main_txtpuerto).Text, cul);
-__main_serial1.BitRate = (int)(double.Parse(((Control)__main_txtbaudios).Text, cul));
-__main_serial1.DataBits = (int)(double.Parse(((Control)__main_txtbits).Text, cul));
-__main_serial1.StopBits = (float)(double.Parse(((Control)__main_txtstopbits).Text, cul));
-__main_serial1.Parity=(((Control)__main_txtparidad).Text);
+var__main_puerto = __main_txtpuerto.Text;
+__main_serial1.CommPort = (int)double.Parse(__main_txtpuerto.Text, cul);
+__main_serial1.BitRate = (int)(double.Parse(__main_txtbaudios.Text, cul));
+__main_serial1.DataBits = (int)(double.Parse(__main_txtbits.Text, cul));
+__main_serial1.StopBits = (float)(double.Parse(__main_txtstopbits.Text, cul));
+__main_serial1.Parity=(__main_txtparidad.Text);
 }
 else{__main_gpsdrv.Open();
 };
 var__main_largo_escaneo = __main_numgpslargo.Value.ToString(cul);
 var__main_ancho_escaneo = __main_numgpsancho.Value.ToString(cul);
-((Control)__main_rumbo).Text=("");
-((Control)__main_lat).Text=("");
-((Control)__main_lon).Text=("");
-((Control)__main_fecha).Text=("");
-((Control)__main_hora).Text=("");
+__main_rumbo.Text=("");
+__main_lat.Text=("");
+__main_lon.Text=("");
+__main_fecha.Text=("");
+__main_hora.Text=("");
 __main_mnuconnect_click();
 __main_timer2.Enabled = true;
 return "";

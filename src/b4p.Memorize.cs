@@ -11,7 +11,7 @@ namespace Dbasic
 		private string __main_imglimvel90_click()
 		{
 		try{
-		((System.Windows.Forms.ComboBox)this.__main_numlimitadorvel).SelectedIndex=8;
+		__main_numlimitadorvel.SelectedIndex=8;
 		return "";}catch (Exception e){
 ShowError(e,"__main_imglimvel90_click");return "";}
 		}
@@ -89,13 +89,13 @@ ShowError(e,"__main_distance_course");return "";}
 		var__main_tmedia = ((var__main_tmedia == "" ? 0 : double.Parse(var__main_tmedia,cul)) + (1)).ToString(cul);
 		if ((Other.IsNumber(__main_vel.Text)).ToLower(cul) == "true") 
 {
-		((CEnhancedLabel)__main_lbltccgpsvelactual).Text = __main_vel.Text;
+		__main_lbltccgpsvelactual.Text = __main_vel.Text;
 };
-		((CEnhancedLabel)__main_lbltccgpsvmedia).Text = (Math.Floor(((var__main_vmedia == "" ? 0 : double.Parse(var__main_vmedia,cul)) / (var__main_tmedia == "" ? 0 : double.Parse(var__main_tmedia,cul))))).ToString(cul);
+		__main_lbltccgpsvmedia.Text = (Math.Floor(((var__main_vmedia == "" ? 0 : double.Parse(var__main_vmedia,cul)) / (var__main_tmedia == "" ? 0 : double.Parse(var__main_tmedia,cul))))).ToString(cul);
 		
-		if ((double.Parse(((CEnhancedLabel)__main_lbltccgpsvmedia).Text,cul)) > (double.Parse(__main_imgbtntccgpsvmedia.Text,cul))) 
+		if ((double.Parse(__main_lbltccgpsvmedia.Text,cul)) > (double.Parse(__main_imgbtntccgpsvmedia.Text,cul))) 
 {
-		((CEnhancedLabel)__main_lbltccgpsvmedia).ForeColor = System.Drawing.Color.FromArgb(255, 0, 0);
+		__main_lbltccgpsvmedia.ForeColor = System.Drawing.Color.FromArgb(255, 0, 0);
 		if (LCompareEqual(var__main_actalarmatramo, "false")) 
 {
 		htControls.Remove("__main_fmod1");
@@ -103,7 +103,7 @@ ShowError(e,"__main_distance_course");return "";}
 		htControls.Add("__main_fmod1",__main_fmod1);
 		if(CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)==false){CEnhancedObject.htShemotAzamim.Add(__main_fmod1,"__main_fmod1");}
 		var__main_estoysonando = "true";
-		((FMOD.FMOD)__main_fmod1).PlayLoop(b4pdir+"\\fintramo.mp3");
+		__main_fmod1.PlayLoop(b4pdir+"\\fintramo.mp3");
 		var__main_actalarmatramo = "true";
 };
 }
@@ -117,15 +117,15 @@ else
 		__main_fmod1 = new FMOD.FMOD();
 		htControls.Add("__main_fmod1",__main_fmod1);
 		if(CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)==false){CEnhancedObject.htShemotAzamim.Add(__main_fmod1,"__main_fmod1");}
-		((FMOD.FMOD)__main_fmod1).Play("");
+		__main_fmod1.Play("");
 		__main_fmod1.Stop1();
 };
-		((CEnhancedLabel)__main_lbltccgpsvmedia).ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
+		__main_lbltccgpsvmedia.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
 		var__main_actalarmatramo = "false";
 };
 		if ((var__main_tmedia == "" ? 0 : double.Parse(var__main_tmedia,cul)) >= 900) 
 {
-		((CEnhancedForm)__main_ftccgps).close();
+		__main_ftccgps.close();
 };
 return "";}catch (Exception e){
 ShowError(e,"__main_timer5_tick");return "";}
@@ -170,7 +170,7 @@ ShowError(e,"__main_latlonfromstring");return "";}
 		__main_fmod1 = new FMOD.FMOD();
 		htControls.Add("__main_fmod1",__main_fmod1);
 		if(CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)==false){CEnhancedObject.htShemotAzamim.Add(__main_fmod1,"__main_fmod1");}
-		((FMOD.FMOD)__main_fmod1).Play("");
+		__main_fmod1.Play("");
 		__main_fmod1.Stop1();
 };
 };
@@ -182,7 +182,7 @@ ShowError(e,"__main_imglimitegps_click");return "";}
 		private string __main_imglimvel50_click()
 		{
 		try{
-		((System.Windows.Forms.ComboBox)this.__main_numlimitadorvel).SelectedIndex=4;
+		__main_numlimitadorvel.SelectedIndex=4;
 return "";}catch (Exception e){
 ShowError(e,"__main_imglimvel50_click");return "";}
 		}

@@ -75,8 +75,8 @@ namespace Dbasic
 			{
 				if (err__main_timer3_tick > 0)
 				{
-					__localErr4 = (string) (localVars[1]);
-					__localVar4 = (string) (localVars[0]);
+					__localErr4 = localVars[1];
+					__localVar4 = localVars[0];
 					if (err__main_timer3_tick == 1)
 					{
 						err__main_timer3_tick = 0;
@@ -87,7 +87,7 @@ namespace Dbasic
 				Application.DoEvents();
 				__localState = 1;
 				__localVar4 = __main_lbldistancia.Text;
-				if (LCompareEqual((string) (var__main_gpsexterno), "true"))
+				if (LCompareEqual(var__main_gpsexterno, "true"))
 				{
 					__main_lbldistancia.Text = __main_calcular_distancia(__main_gps1.DecimalLatitude.ToString(cul), __main_gps1.DecimalLongitude.ToString(cul), var__main_templat1, var__main_templon1);
 				}
@@ -112,7 +112,7 @@ namespace Dbasic
 						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), true, false, false, false);
 						__main_vel.ForeColor = Color.FromArgb(-65536);
 						__main_lbldistancia.ForeColor = Color.FromArgb(-65536);
-						if (LCompareEqual((string) (var__main_estoysonando), "false"))
+						if (LCompareEqual(var__main_estoysonando, "false"))
 						{
 							if (((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "3") || ((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "4") || ((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "1"))
 							{
@@ -132,7 +132,7 @@ namespace Dbasic
 						__main_formlib.SetFontStyle(CEnhancedObject.GetControlStringOrRef("main", "LblDistancia"), false, false, false, false);
 						__main_vel.ForeColor = Color.FromArgb(-16777216);
 						__main_lbldistancia.ForeColor = Color.FromArgb(-16777216);
-						if (LCompareEqual((string) (var__main_estoysonando), "true"))
+						if (LCompareEqual(var__main_estoysonando, "true"))
 						{
 							if (((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "3") || ((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "4") || ((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "1"))
 							{
@@ -150,7 +150,7 @@ namespace Dbasic
 				}
 				if ((double.Parse(__main_lbldistancia.Text, cul) >= 130) && (double.Parse(__main_lbldistancia.Text, cul) <= 150) && ((string) __main_temp.GetCell("Nivel", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "4"))
 				{
-					if (LCompareEqual((string) (var__main_sueno100), "false"))
+					if (LCompareEqual(var__main_sueno100, "false"))
 					{
 						var__main_sueno100 = "true";
 						var__main_estoysonando = "true";
@@ -195,7 +195,7 @@ namespace Dbasic
 					}
 					else if ((string) __main_temp.GetCell("Tipo", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "4")
 					{
-						if (LCompareEqual((string) (var__main_acttramo), "true"))
+						if (LCompareEqual(var__main_acttramo, "true"))
 						{
 							__main_ftccgps.close();
 							var__main_acttramo = "false";
@@ -214,7 +214,7 @@ namespace Dbasic
 							__main_temp.dataTable.DefaultView[(int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul))].Delete();
 							__main_temp.dataTable.AcceptChanges();
 						}
-						if (LCompareEqual((string) (var__main_estoysonando), "true"))
+						if (LCompareEqual(var__main_estoysonando, "true"))
 						{
 							var__main_estoysonando = "false";
 							htControls.Remove("__main_fmod1");

@@ -143,7 +143,7 @@ namespace Dbasic
 					if (!CEnhancedObject.htShemotAzamim.Contains(__main_dssystem))
 						CEnhancedObject.htShemotAzamim.Add(__main_dssystem, "__main_dssystem");
 					__main_dssystem.Value = __main_qrysystem.ExecuteReader();
-					((Control)__main_temp).Enabled = false;
+					__main_temp.Enabled = false;
 					if (!__main_dssystem.IsDBNull(0))
 					{
 						while (__main_dssystem.ReadNextRow())
@@ -235,7 +235,7 @@ namespace Dbasic
 				{
 					speedFactor = "1";
 				}
-				else if (((Control)__main_lbltipovel).Text == "Km/h")
+				else if (__main_lbltipovel.Text == "Km/h")
 				{
 					if (double.Parse(__main_vel.Text, cul) > 0d && double.Parse(__main_vel.Text, cul) <= 50d)
 					{
@@ -250,7 +250,7 @@ namespace Dbasic
 						speedFactor = "1";
 					}
 				}
-				else if (((Control)__main_lbltipovel).Text == "Millas")
+				else if (__main_lbltipovel.Text == "Millas")
 				{
 					if (double.Parse(__main_vel.Text, cul) > 0d && double.Parse(__main_vel.Text, cul) <= 31d)
 					{
@@ -349,8 +349,8 @@ namespace Dbasic
 
 				if (LCompareEqual(found, "false"))
 				{
-					((Control)__main_temp).Refresh();
-					((Control)__main_temp).Enabled = true;
+					__main_temp.Refresh();
+					__main_temp.Enabled = true;
 					__main_timer2.Enabled = true;
 				}
 				@functionReturnValue = "";

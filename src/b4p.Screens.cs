@@ -494,7 +494,7 @@ namespace Dbasic
                     // qryconfig.CommandText = "UPDATE LIMITADOR "
                     __main_qryconfig.CommandText = "UPDATE LIMITADOR ";
                     // qryconfig.CommandText = qryconfig.CommandText & "SET VEL =" & numlimitadorvel.Items(numlimitadorvel.SelectedIndex)
-                    __main_qryconfig.CommandText = __main_qryconfig.CommandText + "SET VEL =" + ((object)__main_numlimitadorvel.Items[__main_numlimitadorvel.SelectedIndex]).ToString();
+                    __main_qryconfig.CommandText = __main_qryconfig.CommandText + "SET VEL =" + __main_numlimitadorvel.Items[__main_numlimitadorvel.SelectedIndex].ToString();
                     // qryconfig.CommandText = qryconfig.CommandText & ", SOUND_FILE='" & txtficheroavisolimitador.text & "'"
                     __main_qryconfig.CommandText = __main_qryconfig.CommandText + ", SOUND_FILE='" + __main_txtficheroavisolimitador.Text.Replace("'", "''") + "'";
                     // Select comboconfiglimitadorporcentaje.SelectedIndex
@@ -525,7 +525,7 @@ namespace Dbasic
                     // qryconfig.CommandText = qryconfig.CommandText & ", PORCENTAJE=" & porcentaje
                     __main_qryconfig.CommandText = __main_qryconfig.CommandText + ", PORCENTAJE=" + var__main_porcentaje;
                     // var_limitador_vel = numlimitadorvel.Items(numlimitadorvel.SelectedIndex)
-                    var__main_limitador_vel = ((object)__main_numlimitadorvel.Items[__main_numlimitadorvel.SelectedIndex]).ToString();
+                    var__main_limitador_vel = __main_numlimitadorvel.Items[__main_numlimitadorvel.SelectedIndex].ToString();
                     // var_fichero_aviso_vel = txtficheroavisolimitador.Text
                     var__main_fichero_aviso_vel = __main_txtficheroavisolimitador.Text;
                     // var_porcentaje_limitador = porcentaje
