@@ -6,67 +6,13 @@ namespace Dbasic
     {
         private string __main_app_start()
         {
-            string local0 = "";
-            string local1 = "";
-            string local2 = "";
-            string local3 = "";
-            string local4 = "";
-            string local5 = "";
-            string local6 = "";
-            string local7 = "";
-            string local8 = "";
-            string local9 = "";
-            string local10 = "";
-            string local11 = "";
-            string local12 = "";
-            string local13 = "";
-            string local14 = "";
-            string local15 = "";
-            string local16 = "";
-            string local17 = "";
-            string local18 = "";
-            string local19 = "";
-            string local20 = "";
-            string local21 = "";
-            string local22 = "";
-            string local23 = "";
-            string local24 = "";
-            string local25 = "";
-            string local26 = "";
-            string local27 = "";
+            string var__main_i = "";
             int errorCatchState = 0;
             try
             {
                 if (err__main_app_start > 0)
                 {
-                    local27 = localVars[27];
-                    local26 = localVars[26];
-                    local25 = localVars[25];
-                    local24 = localVars[24];
-                    local23 = localVars[23];
-                    local22 = localVars[22];
-                    local21 = localVars[21];
-                    local20 = localVars[20];
-                    local19 = localVars[19];
-                    local18 = localVars[18];
-                    local17 = localVars[17];
-                    local16 = localVars[16];
-                    local15 = localVars[15];
-                    local14 = localVars[14];
-                    local13 = localVars[13];
-                    local12 = localVars[12];
-                    local11 = localVars[11];
-                    local10 = localVars[10];
-                    local9 = localVars[9];
-                    local8 = localVars[8];
-                    local7 = localVars[7];
-                    local6 = localVars[6];
-                    local5 = localVars[5];
-                    local4 = localVars[4];
-                    local3 = localVars[3];
-                    local2 = localVars[2];
-                    local1 = localVars[1];
-                    local0 = localVars[0];
+                    var__main_i = localVars[0];
                     if (err__main_app_start == 1)
                     {
                         err__main_app_start = 0;
@@ -149,40 +95,40 @@ namespace Dbasic
                     break;
                 }
                 var__main_names = this.Other.GetControls("main", "");
-                local26 = "0";
+                var__main_i = "0";
                 {
                     double limit9 = var__main_names.GetLength(0) - 1d;
-                    double index9 = double.Parse(local26, cul);
+                    double index9 = double.Parse(var__main_i, cul);
                     if (index9 <= limit9)
                     {
                         double step9 = 1;
                         do
                         {
-                            if (this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "Button"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "Label"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "Table"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "TextBox"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "NumUpDown"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "ComboBox"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "CheckBox"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "Panel"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "RadioButton")
+                            if (this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "Button"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "Label"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "Table"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "TextBox"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "NumUpDown"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "ComboBox"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "CheckBox"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "Panel"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "RadioButton")
                             {
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Top = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Top * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Left = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Left * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Height = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Height * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Width = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Width * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Top = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Top * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Left = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Left * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Height = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Height * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Width = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Width * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
                             }
-                            else if (this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "ImageButton"
-                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(local26, cul))]) == "Image")
+                            else if (this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "ImageButton"
+                                || this.Other.ControlType("main", var__main_names[(int)(double.Parse(var__main_i, cul))]) == "Image")
                             {
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Top = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Top * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Left = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Left * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Height = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Height * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
-                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Width = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(local26, cul))], "main")).ToLower(cul)]).Width * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Top = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Top * (var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Left = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Left * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Height = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Height * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
+                                ((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Width = (int)(((System.Windows.Forms.Control)htControls[("_" + Dbasic.Other.FixRuntimeControlName(var__main_names[(int)(double.Parse(var__main_i, cul))], "main")).ToLower(cul)]).Width * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul)));
                             }
                             index9 += step9;
-                            local26 = index9.ToString(cul);
+                            var__main_i = index9.ToString(cul);
                         } while (index9 <= limit9);
                     }
                 }
@@ -384,35 +330,7 @@ namespace Dbasic
                 {
                     lastError = e;
                     err__main_app_start = errorCatchState;
-                    localVars = new string[28];
-                    localVars[0] = local0;
-                    localVars[1] = local1;
-                    localVars[2] = local2;
-                    localVars[3] = local3;
-                    localVars[4] = local4;
-                    localVars[5] = local5;
-                    localVars[6] = local6;
-                    localVars[7] = local7;
-                    localVars[8] = local8;
-                    localVars[9] = local9;
-                    localVars[10] = local10;
-                    localVars[11] = local11;
-                    localVars[12] = local12;
-                    localVars[13] = local13;
-                    localVars[14] = local14;
-                    localVars[15] = local15;
-                    localVars[16] = local16;
-                    localVars[17] = local17;
-                    localVars[18] = local18;
-                    localVars[19] = local19;
-                    localVars[20] = local20;
-                    localVars[21] = local21;
-                    localVars[22] = local22;
-                    localVars[23] = local23;
-                    localVars[24] = local24;
-                    localVars[25] = local25;
-                    localVars[26] = local26;
-                    localVars[27] = local27;
+                    localVars = new string[] { var__main_i };
                     return __main_app_start();
                 }
                 else

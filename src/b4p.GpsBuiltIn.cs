@@ -8,19 +8,19 @@ using System.IO;
 namespace Dbasic{
 public partial class b4p{
 private string __main_timer1_tick2(){
-string loc_temp_s="";
-string loc_temp_es="";
-string loc_temp_f="";
-string loc_temp_vd="";
-string loc_temp_vn="";
+string mphFormat="";
+string kmhFormat="";
+string headingFormat="";
+string text="";
+string knotsFormat="";
 int error_n=0;
 try{
 if(err__main_timer1_tick2>0){
-loc_temp_vn=localVars[4];
-loc_temp_vd=localVars[3];
-loc_temp_f=localVars[2];
-loc_temp_es=localVars[1];
-loc_temp_s=localVars[0];
+knotsFormat=localVars[4];
+text=localVars[3];
+headingFormat=localVars[2];
+kmhFormat=localVars[1];
+mphFormat=localVars[0];
 if(err__main_timer1_tick2==1){
 err__main_timer1_tick2=0;
 htControls.Remove("__main_fmod1");
@@ -54,7 +54,7 @@ if((__main_gpsdrv.Heading.ToString(cul))==(__main_gpsdrv.InvalidData.ToString(cu
 __main_rumbo.Text="";
 }
 else{
-__main_rumbo.Text=(__main_dirrumbo(__main_gpsdrv.Heading.ToString(cul)))+((((loc_temp_f="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Heading)).ToString(loc_temp_f,cul):((int)((double)(__main_gpsdrv.Heading))).ToString(loc_temp_f,cul)));
+__main_rumbo.Text=(__main_dirrumbo(__main_gpsdrv.Heading.ToString(cul)))+((((headingFormat="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Heading)).ToString(headingFormat,cul):((int)((double)(__main_gpsdrv.Heading))).ToString(headingFormat,cul)));
 if(__main_gpsdrv.Speed>3.0){
 __main_rotate(__main_gpsdrv.Heading.ToString(cul));
 }
@@ -65,13 +65,13 @@ var__main_aviso_activo="false";
 }
 else{
 if(LCompareEqual(var__main_tipo_vel,"1")){
-__main_vel.Text=(((loc_temp_es="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.852).ToString(loc_temp_es,cul):(((int)((__main_gpsdrv.Speed)*1.852))).ToString(loc_temp_es,cul));
+__main_vel.Text=(((kmhFormat="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.852).ToString(kmhFormat,cul):(((int)((__main_gpsdrv.Speed)*1.852))).ToString(kmhFormat,cul));
 }
 else if(LCompareEqual(var__main_tipo_vel,"2")){
-__main_vel.Text=(((loc_temp_s="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.151).ToString(loc_temp_s,cul):(((int)((__main_gpsdrv.Speed)*1.151))).ToString(loc_temp_s,cul));
+__main_vel.Text=(((mphFormat="F0".ToLower(cul))[0]!='d')?((__main_gpsdrv.Speed)*1.151).ToString(mphFormat,cul):(((int)((__main_gpsdrv.Speed)*1.151))).ToString(mphFormat,cul));
 }
 else if(LCompareEqual(var__main_tipo_vel,"3")){
-__main_vel.Text=(((loc_temp_vn="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Speed)).ToString(loc_temp_vn,cul):((int)((double)(__main_gpsdrv.Speed))).ToString(loc_temp_vn,cul));
+__main_vel.Text=(((knotsFormat="F0".ToLower(cul))[0]!='d')?((double)(__main_gpsdrv.Speed)).ToString(knotsFormat,cul):((int)((double)(__main_gpsdrv.Speed))).ToString(knotsFormat,cul));
 }
 if((!LCompareEqual(var__main_limitador_vel,"0"))&&(LCompareEqual(var__main_actgps,"false"))){
 if((Double.Parse(__main_vel.Text,cul))>(((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))+((((var__main_limitador_vel)=="")?0:Double.Parse(var__main_limitador_vel,cul))*(((var__main_porcentaje_limitador)=="")?0:Double.Parse(var__main_porcentaje_limitador,cul)))/100&&LCompareEqual(var__main_aviso_activo,"false")){
@@ -96,24 +96,24 @@ __main_imgsignal.Visible=false;
 }
 }
 if((__main_gpsdrv.Time.ToString(cul))!=(__main_gpsdrv.InvalidData.ToString(cul))){
-loc_temp_vd=(new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(dateFormat,cul);
-loc_temp_vd=(Other.SubString(loc_temp_vd,0,6))+(Other.SubString(loc_temp_vd,8,2));
-__main_fecha.Text=loc_temp_vd;
+text=(new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(dateFormat,cul);
+text=(Other.SubString(text,0,6))+(Other.SubString(text,8,2));
+__main_fecha.Text=text;
 if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))>24.0){
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
+text=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))-24.0).ToString(cul);
 }
 else if((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))<0.0){
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))+24.0).ToString(cul);
+text=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))+24.0).ToString(cul);
 }
 else{
-loc_temp_vd=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);
+text=((Double.Parse(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),0,2),cul))+((var__main_huso=="")?0:Double.Parse(var__main_huso,cul))).ToString(cul);
 }
-if(LCompareEqual(loc_temp_vd,"24")){
-loc_temp_vd="00";
+if(LCompareEqual(text,"24")){
+text="00";
 }
 }
-loc_temp_vd=loc_temp_vd+":"+(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2));
-__main_hora.Text=loc_temp_vd;
+text=text+":"+(Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2));
+__main_hora.Text=text;
 if((Other.SubString((new DateTime(((long)(double)(__main_gpsdrv.Time)))).ToString(timeFormat,cul),3,2))=="00"&&LCompareEqual(var__main_aviso_hora,"1")){
 if(LCompareEqual(var__main_avisado_hora,"false")){
 Other.Sound(Path.Combine(b4pdir,b4pdir+var__main_fichero_aviso_hora));
@@ -148,7 +148,7 @@ __main_hardware.KeepAlive();
 return "";}
 catch(Exception e){
 if(error_n>0) {
-lastError=e;err__main_timer1_tick2=error_n;localVars=new string[]{loc_temp_s,loc_temp_es,loc_temp_f,loc_temp_vd,loc_temp_vn};
+lastError=e;err__main_timer1_tick2=error_n;localVars=new string[]{mphFormat,kmhFormat,headingFormat,text,knotsFormat};
 return __main_timer1_tick2();
 }
 ShowError(e,"__main_timer1_tick2");
@@ -173,27 +173,27 @@ return "";
 }
 }
 private string __main_modlon(string var__main_x){
-var loc_temp_es = "";
+var var__main_y = "";
 try{
-loc_temp_es=__main_mod1(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))+3.14159265358979).ToString(cul),(6.28318530717958).ToString(cul));
-loc_temp_es=((((loc_temp_es)=="")?0:Double.Parse(loc_temp_es,cul))-3.14159265358979).ToString(cul);
-return loc_temp_es;}
+var__main_y=__main_mod1(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))+3.14159265358979).ToString(cul),(6.28318530717958).ToString(cul));
+var__main_y=((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))-3.14159265358979).ToString(cul);
+return var__main_y;}
 catch(Exception e){
 ShowError(e,"__main_modlon");
 return "";
 }
 }
 private string __main_reverse(string var__main_str){
-var loc_temp_es = "";
-var loc_temp_n = "";
+var result = "";
+var pos = "";
 try{
-loc_temp_n=((var__main_str.Length)+1.0).ToString(cul);
+pos=((var__main_str.Length)+1.0).ToString(cul);
 do{
-loc_temp_es+=Other.SubString(var__main_str,(int)((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0),1);
-loc_temp_n=((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))-1.0).ToString(cul);
+result+=Other.SubString(var__main_str,(int)((((pos)=="")?0:Double.Parse(pos,cul))-1.0),1);
+pos=((((pos)=="")?0:Double.Parse(pos,cul))-1.0).ToString(cul);
 }
-while (((((loc_temp_n)=="")?0:Double.Parse(loc_temp_n,cul))>0.0));
-return loc_temp_es;}
+while (((((pos)=="")?0:Double.Parse(pos,cul))>0.0));
+return result;}
 catch(Exception e){
 ShowError(e,"__main_reverse");
 return "";
@@ -217,25 +217,25 @@ return "";
 }
 }
 private string __main_atan2(string var__main_y,string var__main_x){
-var loc_temp_es = "";
+var result = "";
 try{
-loc_temp_es="0";
+result="0";
 if(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))<0.0)){
-loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+3.14159265358979).ToString(cul);
+result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+3.14159265358979).ToString(cul);
 }
 else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>=0.0){
-loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))).ToString(cul);
+result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))).ToString(cul);
 }
 else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
-loc_temp_es=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+6.28318530717958).ToString(cul);
+result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+6.28318530717958).ToString(cul);
 }
 else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>0.0){
-loc_temp_es=(1.570796326794895).ToString(cul);
+result=(1.570796326794895).ToString(cul);
 }
 else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
-loc_temp_es=(4.712388980384685).ToString(cul);
+result=(4.712388980384685).ToString(cul);
 }
-return loc_temp_es;}
+return result;}
 catch(Exception e){
 ShowError(e,"__main_atan2");
 return "";

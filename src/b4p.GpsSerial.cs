@@ -2,13 +2,12 @@ using System; using System.IO; using System.Collections; using System.Data; usin
 namespace Dbasic {
 	public partial class b4p {
 string __main_timer1_tick1() {
-string a,b,c,d,e,f;
-a=b=c=d=e=f="";
-int __s=0;
-try{if (err__main_timer1_tick1>0) {f=localVars[5];e=localVars[4];d=localVars[3];
-c=localVars[2];
-b=localVars[1];
-a=localVars[0];
+string input,headingFormat,knotsFormat,mphFormat,kmhFormat;
+input=headingFormat=knotsFormat=mphFormat=kmhFormat="";
+int errorStep=0;
+try{if (err__main_timer1_tick1>0) {kmhFormat=localVars[4];mphFormat=localVars[3];knotsFormat=localVars[2];
+headingFormat=localVars[1];
+input=localVars[0];
 if (err__main_timer1_tick1==1) {err__main_timer1_tick1=0;
 htControls.Remove("__main_fmod1");
 __main_fmod1 = new FMOD.FMOD();
@@ -18,10 +17,10 @@ CEnhancedObject.htShemotAzamim.Add(__main_fmod1,"__main_fmod1");
 __main_fmod1.Play(b4pdir + "\\" + "sinGPS.wav");
 __main_hardware.KeepAlive();
 return "";}}
-__s=1;
+errorStep=1;
 Application.DoEvents();
-if (__main_serial1.InBufferCount > 0d) { a=__main_serial1.InputString();
-__main_gps1.GPSStream(a);
+if (__main_serial1.InBufferCount > 0d) { input=__main_serial1.InputString();
+__main_gps1.GPSStream(input);
 if(LCompareEqual(var__main_actgps, "true")||LCompareEqual(var__main_aviso_activo, "true")){__main_panel1.Visible=false;}
 else{__main_panel1.Visible=true;};
 if (__main_gps1.Status == "A") { var__main_actsat = "true";
@@ -31,8 +30,8 @@ else{__main_sin_satelites();}
 __main_lat.Text=(Other.SubString(__main_gps1.DecimalLatitude.ToString(cul),0,9));
 __main_lon.Text=(Other.SubString(__main_gps1.DecimalLongitude.ToString(cul),0,8));
 if (__main_gps1.CourseOverGround == "") {__main_rumbo.Text=("");}
-else{c = "F0".ToLower(cul);
-__main_rumbo.Text=(__main_dirrumbo(__main_gps1.CourseOverGround) + double.Parse(__main_gps1.CourseOverGround, cul).ToString(c, cul));
+else{headingFormat = "F0".ToLower(cul);
+__main_rumbo.Text=(__main_dirrumbo(__main_gps1.CourseOverGround) + double.Parse(__main_gps1.CourseOverGround, cul).ToString(headingFormat, cul));
 if (double.Parse(__main_gps1.SpeedOverGround, cul) > 3d) { __main_rotate(__main_gps1.CourseOverGround);
 }
 ;
@@ -41,16 +40,16 @@ if (double.Parse(__main_gps1.SpeedOverGround, cul) > 3d) { __main_rotate(__main_
 if (__main_gps1.SpeedOverGround == "") { __main_vel.Text=("0");
 var__main_aviso_activo = "false";
 }
-else{if (LCompareEqual(var__main_tipo_vel, "1")) { f = "F0".ToLower(cul);
-__main_vel.Text=((double.Parse(__main_gps1.SpeedOverGround, cul) * 1.852d).ToString(f, cul));
+else{if (LCompareEqual(var__main_tipo_vel, "1")) { kmhFormat = "F0".ToLower(cul);
+__main_vel.Text=((double.Parse(__main_gps1.SpeedOverGround, cul) * 1.852d).ToString(kmhFormat, cul));
 ;
 }
-else{if (LCompareEqual(var__main_tipo_vel, "2")) { e = "F0".ToLower(cul);
-__main_vel.Text=((double.Parse(__main_gps1.SpeedOverGround, cul) * 1.151d).ToString(e, cul));
+else{if (LCompareEqual(var__main_tipo_vel, "2")) { mphFormat = "F0".ToLower(cul);
+__main_vel.Text=((double.Parse(__main_gps1.SpeedOverGround, cul) * 1.151d).ToString(mphFormat, cul));
 ;
 }
-else{if (LCompareEqual(var__main_tipo_vel, "3")) { d = "F0".ToLower(cul);
-__main_vel.Text=(double.Parse(__main_gps1.SpeedOverGround, cul).ToString(d, cul));
+else{if (LCompareEqual(var__main_tipo_vel, "3")) { knotsFormat = "F0".ToLower(cul);
+__main_vel.Text=(double.Parse(__main_gps1.SpeedOverGround, cul).ToString(knotsFormat, cul));
 ;
 };
 };
@@ -132,24 +131,24 @@ if (MessageBox.Show("GPS se desconectó.\r\n¿Desea reconectar?","",MessageBoxBu
 __main_hardware.KeepAlive();
 return "";
 }catch(Exception _ex){
-if(__s>0){lastError=_ex;err__main_timer1_tick1=__s;
-localVars=new string[]{a,b,c,d,e,f};
+if(errorStep>0){lastError=_ex;err__main_timer1_tick1=errorStep;
+localVars=new string[]{input,headingFormat,knotsFormat,mphFormat,kmhFormat};
 return __main_timer1_tick1();
 }ShowError(_ex, "__main_timer1_tick1");
 }
 return "";
 }
 string __main_rtrim(string var__main_str) {
-string var__main_lon;
-var__main_lon="";
+string var__main_n;
+var__main_n="";
 try{
-var__main_lon = var__main_str.Length.ToString(cul);
-double c;
+var__main_n = var__main_str.Length.ToString(cul);
+double var__main_i;
 do{
-c = (var__main_lon == "" ? 0d : double.Parse(var__main_lon, cul)) - 1d;
-var__main_lon=(c.ToString(cul));
-} while((new String(var__main_str[(int)(var__main_lon == "" ? 0d : double.Parse(var__main_lon, cul))], 1) == " "));
-return Other.SubString(var__main_str,0,(int)((var__main_lon == "" ? 0d : double.Parse(var__main_lon, cul)) + 1d));
+var__main_i = (var__main_n == "" ? 0d : double.Parse(var__main_n, cul)) - 1d;
+var__main_n=(var__main_i.ToString(cul));
+} while((new String(var__main_str[(int)(var__main_n == "" ? 0d : double.Parse(var__main_n, cul))], 1) == " "));
+return Other.SubString(var__main_str,0,(int)((var__main_n == "" ? 0d : double.Parse(var__main_n, cul)) + 1d));
 ;
 }catch(Exception _ex){
 ShowError(_ex, "__main_rtrim");

@@ -68,15 +68,15 @@ namespace Dbasic
 		private string __main_timer3_tick()
 		{
 			string _exit__main_timer3_tick = "";
-			string __localErr4 = "";
-			string __localVar4 = "";
+			string distanceFormat = "";
+			string previousDistance = "";
 			int __localState = 0;
 			try
 			{
 				if (err__main_timer3_tick > 0)
 				{
-					__localErr4 = localVars[1];
-					__localVar4 = localVars[0];
+					distanceFormat = localVars[1];
+					previousDistance = localVars[0];
 					if (err__main_timer3_tick == 1)
 					{
 						err__main_timer3_tick = 0;
@@ -86,7 +86,7 @@ namespace Dbasic
 				}
 				Application.DoEvents();
 				__localState = 1;
-				__localVar4 = __main_lbldistancia.Text;
+				previousDistance = __main_lbldistancia.Text;
 				if (LCompareEqual(var__main_gpsexterno, "true"))
 				{
 					__main_lbldistancia.Text = __main_calcular_distancia(__main_gps1.DecimalLatitude.ToString(cul), __main_gps1.DecimalLongitude.ToString(cul), var__main_templat1, var__main_templon1);
@@ -95,14 +95,14 @@ namespace Dbasic
 				{
 					__main_lbldistancia.Text = __main_calcular_distancia(__main_gpsdrv.Latitude.ToString(cul), __main_gpsdrv.Longitude.ToString(cul), var__main_templat1, var__main_templon1);
 				}
-				__localErr4 = ("F0").ToLower(cul);
-				if (__localErr4[0] != 'd')
+				distanceFormat = ("F0").ToLower(cul);
+				if (distanceFormat[0] != 'd')
 				{
-					__main_lbldistancia.Text = (double.Parse(__main_lbldistancia.Text, cul) * 1000).ToString(__localErr4, cul);
+					__main_lbldistancia.Text = (double.Parse(__main_lbldistancia.Text, cul) * 1000).ToString(distanceFormat, cul);
 				}
 				else
 				{
-					__main_lbldistancia.Text = ((int) (double.Parse(__main_lbldistancia.Text, cul) * 1000)).ToString(__localErr4, cul);
+					__main_lbldistancia.Text = ((int) (double.Parse(__main_lbldistancia.Text, cul) * 1000)).ToString(distanceFormat, cul);
 				}
 				if (__main_imglimitegps.Text != "")
 				{
@@ -167,7 +167,7 @@ namespace Dbasic
 				{
 					var__main_sueno100 = "false";
 				}
-				if ((__localVar4 == "" ? 0 : double.Parse(__localVar4, cul)) < (double.Parse(__main_lbldistancia.Text, cul)))
+				if ((previousDistance == "" ? 0 : double.Parse(previousDistance, cul)) < (double.Parse(__main_lbldistancia.Text, cul)))
 				{
 					if ((string) __main_temp.GetCell("Tipo", (int) (var__main_tempi == "" ? 0 : double.Parse(var__main_tempi, cul)), true) == "13")
 					{
@@ -236,7 +236,7 @@ namespace Dbasic
 				{
 					lastError = __ex;
 					err__main_timer3_tick = __localState;
-					localVars = new string[]{__localVar4, __localErr4};
+					localVars = new string[]{previousDistance, distanceFormat};
 					_exit__main_timer3_tick = __main_timer3_tick();
 					return _exit__main_timer3_tick;
 				}

@@ -30,7 +30,7 @@ namespace Dbasic
 			string lonTo = "";
 			string lat = "";
 			string oldDist = "";
-			int ps = 0;
+			int errorStep = 0;
 			try {
 				if (err__main_timer2_tick2 > 0) {
 					oldDist = localVars[17];
@@ -57,7 +57,7 @@ namespace Dbasic
 						return "";
 					}
 				}
-				ps = 1;
+				errorStep = 1;
 				System.Windows.Forms.Application.DoEvents();
 				if (__main_gpsdrv.Speed.ToString(cul) == __main_gpsdrv.InvalidData.ToString(cul)
 					|| __main_gpsdrv.Speed.ToString(cul) == "0"
@@ -357,10 +357,10 @@ namespace Dbasic
 			}
 			catch (Exception ex)
 			{
-				if (ps > 0)
+				if (errorStep > 0)
 				{
 					lastError = ex;
-					err__main_timer2_tick2 = ps;
+					err__main_timer2_tick2 = errorStep;
 					localVars = new string[] { pointImage, disValue2, dist, latTo, alarmDistance, lonFrom, speedFactor, lon, enabledFlag, latFrom, newDist, heading, found, index, disValue, lonTo, lat, oldDist };
 					@functionReturnValue = __main_timer2_tick2();
 				}

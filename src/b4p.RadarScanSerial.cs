@@ -12,20 +12,20 @@ namespace Dbasic
 			string umbral = "";
 			string distancia = "";
 			string velAlarma = "";
-			string Lat2_1 = "";
+			string latTo = "";
 			string activo = "";
-			string Lon1_1 = "";
+			string lonFrom = "";
 			string tipoDato = "";
 			string disTexto2 = "";
-			string Lon2_lon = "";
+			string lon = "";
 			string disTexto = "";
-			string Lat1_1 = "";
+			string latFrom = "";
 			string distNueva = "";
 			string rbo = "";
 			string filtro = "";
 			string i = "";
-			string Lon2_1 = "";
-			string Lat2_lat = "";
+			string lonTo = "";
+			string lat = "";
 			string distAnterior = "";
 			int callErrorNum = 0;
 			double tipoFin;
@@ -45,20 +45,20 @@ namespace Dbasic
 					umbral = localVars[0];
 					distancia = localVars[1];
 					velAlarma = localVars[2];
-					Lat2_1 = localVars[3];
+					latTo = localVars[3];
 					activo = localVars[4];
-					Lon1_1 = localVars[5];
+					lonFrom = localVars[5];
 					tipoDato = localVars[6];
 					disTexto2 = localVars[7];
-					Lon2_lon = localVars[8];
+					lon = localVars[8];
 					disTexto = localVars[9];
-					Lat1_1 = localVars[10];
+					latFrom = localVars[10];
 					distNueva = localVars[11];
 					rbo = localVars[12];
 					filtro = localVars[13];
 					i = localVars[14];
-					Lon2_1 = localVars[15];
-					Lat2_lat = localVars[16];
+					lonTo = localVars[15];
+					lat = localVars[16];
 					distAnterior = localVars[17];
 					if (err__main_timer2_tick1 == 1)
 					{
@@ -76,41 +76,41 @@ namespace Dbasic
 				}
 				if (((__main_serial1).CommPort).ToString(cul) == "false" ) {
 				return "";}
-				Lat2_lat= ((__main_gps1).DecimalLatitude).ToString(cul);
-				Lon2_lon= ((__main_gps1).DecimalLongitude).ToString(cul);
+				lat= ((__main_gps1).DecimalLatitude).ToString(cul);
+				lon= ((__main_gps1).DecimalLongitude).ToString(cul);
 				rbo= (__main_gps1).CourseOverGround;
 				(__main_timer2).Enabled = false;
 				if (LCompareEqual(var__main_contadortick2 , "5"))
 				{
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>=0) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=45)){
-				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lat1_1= Lat2_lat;
-				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				lonFrom= (((((lon=="") ? 0 : Double.Parse(lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				lonTo= (((((lon=="") ? 0 : Double.Parse(lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				latFrom= lat;
+				latTo= (((((lat=="") ? 0 : Double.Parse(lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
 				} else {
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>315) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=360)){
-				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lat1_1= Lat2_lat;
-				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				lonFrom= (((((lon=="") ? 0 : Double.Parse(lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				lonTo= (((((lon=="") ? 0 : Double.Parse(lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				latFrom= lat;
+				latTo= (((((lat=="") ? 0 : Double.Parse(lat, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
 				} else {
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>45) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=135)){
-				Lon1_1= Lon2_lon;
-				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lat1_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
-				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				lonFrom= lon;
+				lonTo= (((((lon=="") ? 0 : Double.Parse(lon, cul)))+((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				latFrom= (((((lat=="") ? 0 : Double.Parse(lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				latTo= (((((lat=="") ? 0 : Double.Parse(lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
 				} else {
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>135) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=225)){
-				Lon1_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lat1_1= Lat2_lat;
-				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				lonFrom= (((((lon=="") ? 0 : Double.Parse(lon, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				lonTo= (((((lon=="") ? 0 : Double.Parse(lon, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				latFrom= lat;
+				latTo= (((((lat=="") ? 0 : Double.Parse(lat, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
 				} else {
 				if (((((rbo=="") ? 0 : Double.Parse(rbo, cul)))>225) && ((((rbo=="") ? 0 : Double.Parse(rbo, cul)))<=315)){
-				Lon1_1= Lon2_lon;
-				Lon2_1= (((((Lon2_lon=="") ? 0 : Double.Parse(Lon2_lon, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
-				Lat1_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
-				Lat2_1= (((((Lat2_lat=="") ? 0 : Double.Parse(Lat2_lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				lonFrom= lon;
+				lonTo= (((((lon=="") ? 0 : Double.Parse(lon, cul)))-((((((((var__main_largo_escaneo=="") ? 0 : Double.Parse(var__main_largo_escaneo, cul)))*4000)/3300)))*0.00001))).ToString(cul);
+				latFrom= (((((lat=="") ? 0 : Double.Parse(lat, cul)))-((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
+				latTo= (((((lat=="") ? 0 : Double.Parse(lat, cul)))+((((((((var__main_ancho_escaneo=="") ? 0 : Double.Parse(var__main_ancho_escaneo, cul)))*3000)/3000)))*0.00001))).ToString(cul);
 				}}}}}
 				htControls.Remove("__main_qrysystem");
 				__main_qrysystem =new B4PSQL.Command("",__main_dbsystem.Value);
@@ -118,11 +118,11 @@ namespace Dbasic
 				if(!CEnhancedObject.htShemotAzamim .Contains(__main_qrysystem))
 					{
 				CEnhancedObject.htShemotAzamim .Add(__main_qrysystem, "__main_qrysystem");}
-				(__main_qrysystem).CommandText = "SELECT ID, LATITUD, LONGITUD, VEL, RUMBO, 'C17' as CARRETERA, '0' as KM, TIPO, ESPECIAL, DISTANCIA FROM RADARES WHERE (LATITUD BETWEEN " + (Math.Min(((Lat1_1=="") ? 0 : Double.Parse(Lat1_1, cul)), ((Lat2_1=="") ? 0 : Double.Parse(Lat2_1, cul)))).ToString(cul) + " AND " + (Math.Max(((Lat1_1=="") ? 0 : Double.Parse(Lat1_1, cul)), ((Lat2_1=="") ? 0 : Double.Parse(Lat2_1, cul)))).ToString(cul) + ")";
-				if (((((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)))<0) && ((((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))<0)){
-				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
+				(__main_qrysystem).CommandText = "SELECT ID, LATITUD, LONGITUD, VEL, RUMBO, 'C17' as CARRETERA, '0' as KM, TIPO, ESPECIAL, DISTANCIA FROM RADARES WHERE (LATITUD BETWEEN " + (Math.Min(((latFrom=="") ? 0 : Double.Parse(latFrom, cul)), ((latTo=="") ? 0 : Double.Parse(latTo, cul)))).ToString(cul) + " AND " + (Math.Max(((latFrom=="") ? 0 : Double.Parse(latFrom, cul)), ((latTo=="") ? 0 : Double.Parse(latTo, cul)))).ToString(cul) + ")";
+				if (((((lonFrom=="") ? 0 : Double.Parse(lonFrom, cul)))<0) && ((((lonTo=="") ? 0 : Double.Parse(lonTo, cul)))<0)){
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (LONGITUD BETWEEN " + ((Math.Max(((lonFrom=="") ? 0 : Double.Parse(lonFrom, cul)), ((lonTo=="") ? 0 : Double.Parse(lonTo, cul)))).ToString(cul)) + " AND " + ((Math.Min(((lonFrom=="") ? 0 : Double.Parse(lonFrom, cul)), ((lonTo=="") ? 0 : Double.Parse(lonTo, cul)))).ToString(cul)) + ")");
 				} else {
-				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (CAST(LONGITUD AS REAL) BETWEEN " + ((Math.Min(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + " AND " + ((Math.Max(((Lon1_1=="") ? 0 : Double.Parse(Lon1_1, cul)), ((Lon2_1=="") ? 0 : Double.Parse(Lon2_1, cul)))).ToString(cul)) + ")");
+				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND (CAST(LONGITUD AS REAL) BETWEEN " + ((Math.Min(((lonFrom=="") ? 0 : Double.Parse(lonFrom, cul)), ((lonTo=="") ? 0 : Double.Parse(lonTo, cul)))).ToString(cul)) + " AND " + ((Math.Max(((lonFrom=="") ? 0 : Double.Parse(lonFrom, cul)), ((lonTo=="") ? 0 : Double.Parse(lonTo, cul)))).ToString(cul)) + ")");
 				}
 				(__main_qrysystem).CommandText = (__main_qrysystem.CommandText + "AND TIPO IN(");
 				i= "0";
@@ -161,7 +161,7 @@ namespace Dbasic
 				i= buscaPos.ToString(cul);
 				} 
 				if (LCompareEqual(filtro,"false")) {
-				distancia= (__main_calcular_distancia(Lat2_lat, Lon2_lon, __main_dssystem.GetValue(1), __main_dssystem.GetValue(2)));
+				distancia= (__main_calcular_distancia(lat, lon, __main_dssystem.GetValue(1), __main_dssystem.GetValue(2)));
 				if (((distancia=="") ? 0 : Double.Parse(distancia, cul))<=10) {
 				disTexto= ((String[])var__main_dis)[1];
 				tipoDato= ((String[,])var__main_puntop)[(int)(Double.Parse(__main_dssystem.GetValue(7), cul)-1), 2];
@@ -180,7 +180,7 @@ namespace Dbasic
 				distPos= Double.Parse(i, cul);
 				while (distPos<=distFin) {
 				distAnterior= (string)__main_temp.GetCell("Dst", (int)((i=="") ? 0 : Double.Parse(i, cul)), true);
-				distNueva= (__main_calcular_distancia(Lat2_lat, Lon2_lon, (string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true)));
+				distNueva= (__main_calcular_distancia(lat, lon, (string)__main_temp.GetCell("Lat", (int)((i=="") ? 0 : Double.Parse(i, cul)), true), (string)__main_temp.GetCell("Lon", (int)((i=="") ? 0 : Double.Parse(i, cul)), true)));
 				if (((distAnterior=="") ? 0 : Double.Parse(distAnterior, cul))<((distNueva=="") ? 0 : Double.Parse(distNueva, cul))){
 				__main_temp.SetCell("X", (int)((i=="") ? 0 : Double.Parse(i, cul)), "1");
 				} else {
@@ -190,8 +190,8 @@ namespace Dbasic
 				distPos= distPos+1;
 				i= distPos.ToString(cul);
 				} 
-				Lat2_lat= "0";
-				while (LCompareEqual(Lat2_lat,"0")) {Lat2_lat= "1";
+				lat= "0";
+				while (LCompareEqual(lat,"0")) {lat= "1";
 				i= "0";
 				borraFin= ((__main_temp).dataTable.DefaultView.Count-1);
 				borraPos= Double.Parse(i, cul);
@@ -199,7 +199,7 @@ namespace Dbasic
 				if ((string)__main_temp.GetCell("X", (int)((i=="") ? 0 : Double.Parse(i, cul)), true) == "1") {
 				__main_temp.dataTable.DefaultView[(int)((i=="") ? 0 : Double.Parse(i, cul))].Delete();
 				__main_temp.dataTable.AcceptChanges ();
-				Lat2_lat= "0";
+				lat= "0";
 				break;}
 				borraPos= borraPos+1;
 				i= borraPos.ToString(cul);
@@ -308,7 +308,7 @@ namespace Dbasic
 				 if (callErrorNum > 0) {
 					lastError = ex;
 					err__main_timer2_tick1 = callErrorNum;
-					localVars = new string[] { umbral, distancia, velAlarma, Lat2_1, activo, Lon1_1, tipoDato, disTexto2, Lon2_lon, disTexto, Lat1_1, distNueva, rbo, filtro, i, Lon2_1, Lat2_lat, distAnterior };
+					localVars = new string[] { umbral, distancia, velAlarma, latTo, activo, lonFrom, tipoDato, disTexto2, lon, disTexto, latFrom, distNueva, rbo, filtro, i, lonTo, lat, distAnterior };
 					return __main_timer2_tick1();
 				 }
 				  ShowError (ex, "__main_timer2_tick1");

@@ -12,7 +12,7 @@ namespace Dbasic
         private string __veralarmas_fveralarmas_show()
         {
             {
-                var __ca = 0;
+                var errorStep = 0;
                 try
                 {
                     // If err_veralarmas_fveralarmas_show > 0 And err_veralarmas_fveralarmas_show = 1 Then
@@ -24,7 +24,7 @@ namespace Dbasic
                     }
                     else
                     {
-                        __ca = 1;
+                        errorStep = 1;
                         // veralarmastable.LoadCSV(AppPath & "\AvisosRD.txt",";",True,False)
                         __veralarmas_veralarmastable.LoadCSV(b4pdir + "\\AvisosRD.txt", ";"[0], true, false);
                         // Return
@@ -39,10 +39,10 @@ namespace Dbasic
                 }
                 catch (System.Exception _e)
                 {
-                    if (__ca > 0)
+                    if (errorStep > 0)
                     {
                         lastError = _e;
-                        err__veralarmas_fveralarmas_show = __ca;
+                        err__veralarmas_fveralarmas_show = errorStep;
                         localVars = new string[]
                         {
                         };
@@ -268,7 +268,7 @@ namespace Dbasic
         private string __main_rotate(string var__main_course)
         {
             {
-                var __ca = 0;
+                var errorStep = 0;
                 // Dim t,x,y,x1,x2,y1,y2,i
                 string var__main_t = "";
                 string var__main_x = "";
@@ -301,7 +301,7 @@ namespace Dbasic
                             return "";
                         }
                     }
-                    __ca = 1;
+                    errorStep = 1;
                     // var_course = Floor(var_course)
                     var__main_course = Math.Floor((var__main_course == "" ? 0d : double.Parse(var__main_course, cul))).ToString(cul);
                     // fpral.circle(fpral.foreGraphics,180*var_gblfactorancho,50*Floor(var_gblfactoralto),40*var_gblfactorancho,Color.FromArgb(-8126332),True)
@@ -339,10 +339,10 @@ namespace Dbasic
                 }
                 catch (System.Exception _e)
                 {
-                    if (__ca > 0)
+                    if (errorStep > 0)
                     {
                         lastError = _e;
-                        err__main_rotate = __ca;
+                        err__main_rotate = errorStep;
                         localVars = new string[]
                         {
                         var__main_y1,
@@ -888,7 +888,7 @@ namespace Dbasic
         private string __main_dirrumbo(string var__main_x)
         {
             {
-                var __ca = 0;
+                var errorStep = 0;
                 try
                 {
                     // If err_main_dirrumbo > 0 And err_main_dirrumbo = 1 Then
@@ -900,7 +900,7 @@ namespace Dbasic
                     }
                     else
                     {
-                        __ca = 1;
+                        errorStep = 1;
                         // If x >= 0 Then
                         if ((var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) >= 0)
                         {
@@ -1007,10 +1007,10 @@ namespace Dbasic
                 }
                 catch (System.Exception _e)
                 {
-                    if (__ca > 0)
+                    if (errorStep > 0)
                     {
                         lastError = _e;
-                        err__main_dirrumbo = __ca;
+                        err__main_dirrumbo = errorStep;
                         localVars = new string[]
                         {
                         };
