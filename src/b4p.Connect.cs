@@ -52,16 +52,16 @@ namespace Dbasic
 					}
 				}
 				if((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1, cul)) >= 0) {
-					var__main_lat1=((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1, cul)) / 180 * 3.14159265358979).ToString(cul);
+					var__main_lat1=((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1, cul)) / 180 * Math.PI).ToString(cul);
 				}
 				else {
-					var__main_lat1=(0 - (var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1, cul)) / 180 * 3.14159265358979).ToString(cul);
+					var__main_lat1=(0 - (var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1, cul)) / 180 * Math.PI).ToString(cul);
 				}
 				if((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1, cul)) >= 0) {
-					var__main_lon1=(0 - (var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1, cul)) / 180 * 3.14159265358979).ToString(cul);
+					var__main_lon1=(0 - (var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1, cul)) / 180 * Math.PI).ToString(cul);
 				}
 				else {
-					var__main_lon1=((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1, cul)) / 180 * 3.14159265358979).ToString(cul);
+					var__main_lon1=((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1, cul)) / 180 * Math.PI).ToString(cul);
 				}
 				bool breakFlag_0 = false;
 				string breakTarget_0 = var__main_tipo_vel;
@@ -79,7 +79,7 @@ namespace Dbasic
 						break;
 					breakTarget_0 = "0";
 				}
-				var__main_rbo=((var__main_rbo == "" ? 0 : double.Parse(var__main_rbo, cul)) * 3.14159265358979 / 180).ToString(cul);
+				var__main_rbo=((var__main_rbo == "" ? 0 : double.Parse(var__main_rbo, cul)) * Math.PI / 180).ToString(cul);
 				radius="3443.91846652268";
 				flattening=(1 / 298.257222101).ToString(cul);
 				oneMinusF=(1 - (flattening == "" ? 0 : double.Parse(flattening, cul))).ToString(cul);

@@ -175,8 +175,8 @@ return "";
 private string __main_modlon(string var__main_x){
 var var__main_y = "";
 try{
-var__main_y=__main_mod1(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))+3.14159265358979).ToString(cul),(6.28318530717958).ToString(cul));
-var__main_y=((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))-3.14159265358979).ToString(cul);
+var__main_y=__main_mod1(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))+Math.PI).ToString(cul),(2 * Math.PI).ToString(cul));
+var__main_y=((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))-Math.PI).ToString(cul);
 return var__main_y;}
 catch(Exception e){
 ShowError(e,"__main_modlon");
@@ -221,19 +221,19 @@ var result = "";
 try{
 result="0";
 if(((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))<0.0)){
-result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+3.14159265358979).ToString(cul);
+result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+Math.PI).ToString(cul);
 }
 else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>=0.0){
 result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))).ToString(cul);
 }
 else if((((var__main_x)=="")?0:Double.Parse(var__main_x,cul))>0.0&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
-result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+6.28318530717958).ToString(cul);
+result=(System.Math.Atan((((var__main_y)=="")?0:Double.Parse(var__main_y,cul))/(((var__main_x)=="")?0:Double.Parse(var__main_x,cul)))+2 * Math.PI).ToString(cul);
 }
 else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))>0.0){
-result=(1.570796326794895).ToString(cul);
+result=(Math.PI / 2).ToString(cul);
 }
 else if(LCompareEqual(var__main_x,"0")&&(((var__main_y)=="")?0:Double.Parse(var__main_y,cul))<0.0){
-result=(4.712388980384685).ToString(cul);
+result=(3 * Math.PI / 2).ToString(cul);
 }
 return result;}
 catch(Exception e){

@@ -215,8 +215,8 @@ string __main_modlat(string var__main_x) {
 string var__main_y;
 var__main_y="";
 try{
-var__main_y = __main_mod1(((var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) + 1.570796326794895d).ToString(cul),6.28318530717958.ToString(cul));
-var__main_y=(((var__main_y == "" ? 0d : double.Parse(var__main_y, cul)) - 1.570796326794895d).ToString(cul));
+var__main_y = __main_mod1(((var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) + Math.PI / 2).ToString(cul),(2 * Math.PI).ToString(cul));
+var__main_y=(((var__main_y == "" ? 0d : double.Parse(var__main_y, cul)) - Math.PI / 2).ToString(cul));
 return var__main_y;
 ;
 }catch(Exception _ex){

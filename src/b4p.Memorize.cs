@@ -29,21 +29,21 @@ ShowError(e,"__main_imglimvel90_click");return "";}
 		return "";}};
 line=1;
 
-		var__main_lat1 = (((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)) * 3.14159265358979) / 180).ToString(cul);
-		var__main_lon1 = (0 - (((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1,cul)) * 3.14159265358979) / 180)).ToString(cul);
-		var__main_lat2 = (((var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul)) * 3.14159265358979) / 180).ToString(cul);
-		var__main_lon2 = (0 - (((var__main_lon2 == "" ? 0 : double.Parse(var__main_lon2,cul)) * 3.14159265358979) / 180)).ToString(cul);
+		var__main_lat1 = (((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)) * Math.PI) / 180).ToString(cul);
+		var__main_lon1 = (0 - (((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1,cul)) * Math.PI) / 180)).ToString(cul);
+		var__main_lat2 = (((var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul)) * Math.PI) / 180).ToString(cul);
+		var__main_lon2 = (0 - (((var__main_lon2 == "" ? 0 : double.Parse(var__main_lon2,cul)) * Math.PI) / 180)).ToString(cul);
 		var__main_y = ((2 * Math.Asin(Math.Sqrt(Math.Sin(((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)) - (var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul))) / 2) * new DDouble(2) + Math.Cos((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul))) * Math.Cos((var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul))) * (Math.Sin(((var__main_lon1 == "" ? 0 : double.Parse(var__main_lon1,cul)) - (var__main_lon2 == "" ? 0 : double.Parse(var__main_lon2,cul))) / 2) * new DDouble(2)))))).ToString(cul);
-		((string[])var__main_res)[0] = (((var__main_y == "" ? 0 : double.Parse(var__main_y,cul)) * 180) * 60 / 3.14159265358979).ToString(cul);
+		((string[])var__main_res)[0] = (((var__main_y == "" ? 0 : double.Parse(var__main_y,cul)) * 180) * 60 / Math.PI).ToString(cul);
 		if (Math.Cos((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul))) < 0.0000001) 
 {
 if ((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)) > 0) 
 {
-		var__main_d = "3.14159265358979";
+		var__main_d = Math.PI.ToString(cul);
 }
 else
 {
-		var__main_d = (6.28318530717958).ToString(cul);
+		var__main_d = (2 * Math.PI).ToString(cul);
 };
 }
 else
@@ -53,11 +53,11 @@ else
 {
 		if ((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)) > (var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul))) 
 {
-		var__main_d = "3.14159265358979";
+		var__main_d = Math.PI.ToString(cul);
 }
 else
 {
-		var__main_d = (6.28318530717958).ToString(cul);
+		var__main_d = (2 * Math.PI).ToString(cul);
 };
 }
 else
@@ -68,11 +68,11 @@ else
 }
 else
 {
-		var__main_d = (6.28318530717958 - Math.Acos((Math.Sin((var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul))) - Math.Sin((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul))) * Math.Cos((var__main_y == "" ? 0 : double.Parse(var__main_y,cul)))) / (Math.Sin((var__main_y == "" ? 0 : double.Parse(var__main_y,cul))) * Math.Cos((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)))))).ToString(cul);
+		var__main_d = (2 * Math.PI - Math.Acos((Math.Sin((var__main_lat2 == "" ? 0 : double.Parse(var__main_lat2,cul))) - Math.Sin((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul))) * Math.Cos((var__main_y == "" ? 0 : double.Parse(var__main_y,cul)))) / (Math.Sin((var__main_y == "" ? 0 : double.Parse(var__main_y,cul))) * Math.Cos((var__main_lat1 == "" ? 0 : double.Parse(var__main_lat1,cul)))))).ToString(cul);
 };
 };
 };
-		((string[])var__main_res)[1] = (((var__main_d == "" ? 0 : double.Parse(var__main_d,cul)) * 180) / 3.14159265358979).ToString(cul);
+		((string[])var__main_res)[1] = (((var__main_d == "" ? 0 : double.Parse(var__main_d,cul)) * 180) / Math.PI).ToString(cul);
 return "";} catch (Exception e)
 {if (line > 0){ this.lastError=e; this.err__main_distance_course = line; this.localVars= new string[]{var__main_x,var__main_y,var__main_d}; return __main_distance_course(var__main_lat1,var__main_lon1,var__main_lat2,var__main_lon2);};
 ShowError(e,"__main_distance_course");return "";}

@@ -65,7 +65,7 @@ namespace Dbasic
                 try
                 {
                     // y=MOD(x,2*pi)
-                    var__main_y = __main_mod1(var__main_x, 6.28318530717958.ToString(cul));
+                    var__main_y = __main_mod1(var__main_x, (2 * Math.PI).ToString(cul));
                     // Return y
                     return var__main_y;
                     // Catch
@@ -307,7 +307,7 @@ namespace Dbasic
                     // fpral.circle(fpral.foreGraphics,180*var_gblfactorancho,50*Floor(var_gblfactoralto),40*var_gblfactorancho,Color.FromArgb(-8126332),True)
                     __main_fpral.circle(__main_fpral.foreGraphics, (int)(180d * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul))), (int)(50d * Math.Floor((var__main_gblfactoralto == "" ? 0d : double.Parse(var__main_gblfactoralto, cul)))), (int)(40d * (var__main_gblfactorancho == "" ? 0d : double.Parse(var__main_gblfactorancho, cul))), System.Drawing.Color.FromArgb(-8126332), true);
                     // i = (var_course-var_degree)/180*3.14159265358979
-                    var__main_i = ((((var__main_course == "" ? 0d : double.Parse(var__main_course, cul)) - (var__main_degree == "" ? 0d : double.Parse(var__main_degree, cul))) / 180 * 3.14159265358979).ToString(cul));
+                    var__main_i = ((((var__main_course == "" ? 0d : double.Parse(var__main_course, cul)) - (var__main_degree == "" ? 0d : double.Parse(var__main_degree, cul))) / 180 * Math.PI).ToString(cul));
                     // var_degree = var_course
                     var__main_degree = var__main_course;
                     // y2 = Cos(i)
