@@ -266,6 +266,7 @@ namespace Dbasic {
 		private string __main_imglimitadorvel_click () {
 			try {
 				htControls.Remove("__main_fmod1");
+				CEnhancedObject.htShemotAzamim.Remove(__main_fmod1);
 				__main_fmod1 = new FMOD.FMOD();
 				htControls.Add("__main_fmod1",__main_fmod1);
 				if (!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) {

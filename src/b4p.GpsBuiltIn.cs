@@ -24,6 +24,7 @@ mphFormat=localVars[0];
 if(err__main_timer1_tick2==1){
 err__main_timer1_tick2=0;
 htControls.Remove("__main_fmod1");
+CEnhancedObject.htShemotAzamim.Remove(__main_fmod1);
 __main_fmod1=new FMOD.FMOD();
 htControls.Add("__main_fmod1", __main_fmod1);
 if(!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1)) CEnhancedObject.htShemotAzamim.Add(__main_fmod1, "__main_fmod1");

@@ -10,6 +10,7 @@ headingFormat=localVars[1];
 input=localVars[0];
 if (err__main_timer1_tick1==1) {err__main_timer1_tick1=0;
 htControls.Remove("__main_fmod1");
+CEnhancedObject.htShemotAzamim.Remove(__main_fmod1);
 __main_fmod1 = new FMOD.FMOD();
 htControls.Add("__main_fmod1",__main_fmod1);
 if (!CEnhancedObject.htShemotAzamim.Contains(__main_fmod1))
@@ -32,7 +33,7 @@ __main_lon.Text=(Other.SubString(__main_gps1.DecimalLongitude.ToString(cul),0,8)
 if (__main_gps1.CourseOverGround == "") {__main_rumbo.Text=("");}
 else{headingFormat = "F0".ToLower(cul);
 __main_rumbo.Text=(__main_dirrumbo(__main_gps1.CourseOverGround) + double.Parse(__main_gps1.CourseOverGround, cul).ToString(headingFormat, cul));
-if (double.Parse(__main_gps1.SpeedOverGround, cul) > 3d) { __main_rotate(__main_gps1.CourseOverGround);
+if ((__main_gps1.SpeedOverGround == "" ? 0d : double.Parse(__main_gps1.SpeedOverGround, cul)) > 3d) { __main_rotate(__main_gps1.CourseOverGround);
 }
 ;
 }
@@ -147,7 +148,7 @@ double var__main_i;
 do{
 var__main_i = (var__main_n == "" ? 0d : double.Parse(var__main_n, cul)) - 1d;
 var__main_n=(var__main_i.ToString(cul));
-} while((new String(var__main_str[(int)(var__main_n == "" ? 0d : double.Parse(var__main_n, cul))], 1) == " "));
+} while((var__main_n == "" ? 0d : double.Parse(var__main_n, cul)) >= 0d && (new String(var__main_str[(int)(var__main_n == "" ? 0d : double.Parse(var__main_n, cul))], 1) == " "));
 return Other.SubString(var__main_str,0,(int)((var__main_n == "" ? 0d : double.Parse(var__main_n, cul)) + 1d));
 ;
 }catch(Exception _ex){
@@ -173,8 +174,11 @@ __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", ANCHO_ESCANEO=" 
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + ", AUTOSPEED='" + (var__main_autospeed == null ? "" : var__main_autospeed.Replace("'", "''")) + "'");
 __main_qryconfig.CommandText=(__main_qryconfig.CommandText + " WHERE ID=1");
 __main_dbconfig.BeginTransaction();
+try{
 __main_qryconfig.ExecuteNonQuery();
+}finally{
 __main_dbconfig.EndTransaction();
+}
 if (LCompareEqual(var__main_gpsexterno, "true")) { if (__main_serial1.PortOpen.ToString(cul).ToLower(cul) == "true") { __main_serial1.PortOpen = false;
 }
 ;

@@ -257,8 +257,11 @@ else
 		__main_qryconfig.SetParameter("lon",var__main_lo);
 		__main_qryconfig.SetParameter("course",(Math.Floor((var__main_c == "" ? 0 : double.Parse(var__main_c,cul)))).ToString(cul));
 		__main_qryconfig.SetParameter("date",var__main_h);
+		try {
 		__main_qryconfig.ExecuteNonQuery();
+		} finally {
 		__main_dbconfig.EndTransaction();
+		}
 		__main_timer2.Enabled = bool.Parse(var__main_tgps2.ToLower(cul));
 		__main_timer3.Enabled = bool.Parse(var__main_tgps3.ToLower(cul));
 return "";} catch (Exception e)

@@ -357,6 +357,7 @@ namespace Dbasic
 			}
 			catch (Exception ex)
 			{
+				if (__main_dssystem != null && __main_dssystem.Value != null) __main_dssystem.Close();
 				if (errorStep > 0)
 				{
 					lastError = ex;

@@ -305,6 +305,7 @@ namespace Dbasic
 			} 
 			catch (Exception ex)
 			{
+				if (__main_dssystem != null && __main_dssystem.Value != null) __main_dssystem.Close();
 				 if (callErrorNum > 0) {
 					lastError = ex;
 					err__main_timer2_tick1 = callErrorNum;

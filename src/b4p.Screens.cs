@@ -125,8 +125,8 @@ namespace Dbasic
                     {
                         // i=i+1
                         var__main_i = ((var__main_i == "" ? 0d : double.Parse(var__main_i, cul)) + 1).ToString(cul);
-                        // Until SubString(str,i,1)<>" "
-                    } while (var__main_str[(int)(var__main_i == "" ? 0d : double.Parse(var__main_i, cul))].ToString(cul) == " ");
+                        // Until i>=Len(str) Or SubString(str,i,1)<>" "
+                    } while ((var__main_i == "" ? 0d : double.Parse(var__main_i, cul)) < var__main_str.Length && var__main_str[(int)(var__main_i == "" ? 0d : double.Parse(var__main_i, cul))].ToString(cul) == " ");
                     // Return SubString(str,i,Len(str)-i)
                     return Other.SubString(var__main_str, (int)(var__main_i == "" ? 0d : double.Parse(var__main_i, cul)), (int)(var__main_str.Length - (var__main_i == "" ? 0d : double.Parse(var__main_i, cul))));
                     // Catch
@@ -259,6 +259,7 @@ namespace Dbasic
             }
             catch (System.Exception _e)
             {
+                if (__main_dsconfig.Value != null) __main_dsconfig.Close();
                 ShowError(_e, "__main_fgps_show");
                 // Return
                 return "";
@@ -384,8 +385,8 @@ namespace Dbasic
             {
                 try
                 {
-                    // If x>0 Then
-                    if ((var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) > 0)
+                    // If x>0 And x<=360 Then
+                    if ((var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) > 0 && (var__main_x == "" ? 0d : double.Parse(var__main_x, cul)) <= 360)
                     {
                         // x = 360-x
                         var__main_x = ((360 - (var__main_x == "" ? 0d : double.Parse(var__main_x, cul))).ToString(cul));
@@ -732,6 +733,7 @@ namespace Dbasic
                 }
                 catch (System.Exception _e)
                 {
+                    if (__main_dsconfig.Value != null) __main_dsconfig.Close();
                     ShowError(_e, "__main_inicializar_infopuntos");
                     // Return
                     return "";

@@ -119,6 +119,9 @@ namespace APro.Tests
 		public T Control<T>(string name) { return (T)App.htControls["__main_" + name]; }
 		public string Text(string name) { return ((Control)App.htControls["__main_" + name]).Text; }
 
+		// Whether the program's data reader (dsconfig, dssystem) has closed its query.
+		public bool ReaderIsClosed(string name) { return ((SqliteDataReader)Control<B4PSQL.DataReader>(name).Value).IsClosed; }
+
 		public string Var(string name)
 		{
 			return (string)typeof(b4p).GetField("var__main_" + name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App);

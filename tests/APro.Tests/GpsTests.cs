@@ -39,6 +39,18 @@ namespace APro.Tests
 			}, port);
 		}
 
+		// A serial fix with a course and an empty speed shows speed 0 and the date, without the lost-GPS sound.
+		[Fact]
+		public void FixWithACourseAndNoSpeedShowsSpeedZero()
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 54, 90).Replace(",054.0,", ",,"), run =>
+			{
+				Assert.True(run.Until(() => run.Text("fecha") == "15/02/09"));
+				Assert.Equal("E90 0", run.Text("rumbo") + " " + run.Text("vel"));
+				Assert.DoesNotContain("sinGPS.wav", run.Output.ToString());
+			}, AppRun.SerialGps);
+		}
+
 		// Over VEL plus PORCENTAJE the speed turns red and bold and the limit sign shows; under, it clears.
 		[Theory]
 		[InlineData(null)]

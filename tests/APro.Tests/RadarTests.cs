@@ -187,6 +187,20 @@ namespace APro.Tests
 			}, port);
 		}
 
+		// A radar of the map with no limit cannot be listed: the scan stops on it and closes its reader, in both scans.
+		[Theory]
+		[InlineData(AppRun.SerialGps)]
+		[InlineData(null)]
+		public void RadarThatCannotBeListedClosesTheReader(string port)
+		{
+			AppRun.Run(East(1000, -3.685, 30), run =>
+			{
+				AddRadar(run, 22, 40.4, -3.686, "", "360", 1);
+				Assert.True(run.Until(() => run.App.lastError is FormatException));
+				Assert.True(run.ReaderIsClosed("dssystem"));
+			}, port);
+		}
+
 		// A radar left behind leaves the list; a radar of a disabled control type is never listed.
 		[Fact]
 		public void RadarsBehindOrOfDisabledTypesAreDropped()

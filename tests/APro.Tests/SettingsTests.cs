@@ -61,13 +61,17 @@ namespace APro.Tests
 			}, port);
 		}
 
-		[Fact]
-		public void GpsSettingsWithANonNumericBaudRateShowTheErrorAndWriteNothingThenACorrectedSaveWrites()
+		// A save that fails (a baud rate that is no number, or an update that the database refuses) shows the
+		// error and writes nothing; a corrected save then writes.
+		[Theory]
+		[InlineData("rapido", null)]
+		[InlineData("1200", "CREATE TRIGGER refuse BEFORE UPDATE ON GPS WHEN NEW.BAUDIOS = 1200 BEGIN SELECT RAISE(ABORT, 'database is locked'); END")]
+		public void GpsSettingsThatFailToSaveShowTheErrorAndWriteNothingThenACorrectedSaveWrites(string baudRate, string config)
 		{
 			AppRun.Run(Driving, run =>
 			{
 				AppRun.Click(run.Control<MenuItem>("mnugps"));
-				run.Control<Control>("txtbaudios").Text = "rapido";
+				run.Control<Control>("txtbaudios").Text = baudRate;
 				AppRun.Click(run.Control<Control>("imggpsconfig"));
 				Assert.Contains(run.Messages, m => m.StartsWith("An error occurred on sub __main_fgps_close."));
 				Assert.Equal("4800", AppRun.Query("configLite.tsi", "SELECT BAUDIOS FROM GPS"));
@@ -76,7 +80,19 @@ namespace APro.Tests
 				AppRun.Click(run.Control<Control>("imggpsconfig"));
 				Assert.Single(run.Messages);
 				Assert.Equal("9600", AppRun.Query("configLite.tsi", "SELECT BAUDIOS FROM GPS"));
-			});
+			}, config);
+		}
+
+		// A GPS row that the form cannot show (a length over its maximum) shows the error and closes its reader.
+		[Fact]
+		public void GpsSettingsThatTheFormCannotShowCloseTheReader()
+		{
+			AppRun.Run(Driving, run =>
+			{
+				AppRun.Click(run.Control<MenuItem>("mnugps"));
+				Assert.Contains(run.Messages, m => m.StartsWith("An error occurred on sub __main_fgps_show."));
+				Assert.True(run.ReaderIsClosed("dsconfig"));
+			}, "UPDATE GPS SET LARGO_ESCANEO=20000");
 		}
 
 		// Opciones > Limitador Velocidad loads LIMITADOR, the quick buttons pick their limit, Guardar writes
@@ -134,7 +150,9 @@ namespace APro.Tests
 				File.WriteAllText(Chosen, "");
 				file.Text = Chosen;
 				Assert.True(run.Until(() => run.Var("estoysonando") == "false"));
+				int registered = run.App.CEnhancedObject.htShemotAzamim.Count;
 				AppRun.Click(run.Control<Control>("imglimitadorvel"));
+				Assert.Equal(registered, run.App.CEnhancedObject.htShemotAzamim.Count);   // the player it replaced left the registry
 				Assert.Contains("FMOD play: " + Chosen, run.Output.ToString());
 			});
 		}

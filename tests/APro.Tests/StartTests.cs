@@ -35,5 +35,16 @@ namespace APro.Tests
 				Assert.Empty(run.Messages);
 			});
 		}
+
+		// A sixteenth control type overflows the table of types: the start shows the error and closes the reader.
+		[Fact]
+		public void ControlTypesBeyondTheTableCloseTheReader()
+		{
+			AppRun.Run(Nmea.Fix(40.4, -3.7, 0, 0), run =>
+			{
+				Assert.Contains(run.Messages, m => m.StartsWith("An error occurred on sub __main_inicializar_infopuntos."));
+				Assert.True(run.ReaderIsClosed("dsconfig"));
+			}, "INSERT INTO TIPO_CONTROL VALUES (16)");
+		}
 	}
 }

@@ -21,6 +21,21 @@ namespace APro.Tests
 			});
 		}
 
+		// A position that the database refuses is not stored, and the next one is.
+		[Fact]
+		public void MemorizeAfterARefusedPositionStoresTheNext()
+		{
+			AppRun.Run(Nmea.Fix(40.41678, -3.70379, 54, 90) + Nmea.Fix(40.41678, -3.70379, 54, 180, "105901"), run =>
+			{
+				Assert.True(run.Until(() => run.Text("rumbo") == "E90"));
+				AppRun.Click(run.Control<Control>("btnmemorizar"));
+				Assert.Equal("0", AppRun.Query("configLite.tsi", "SELECT COUNT(*) FROM DATOS_USUARIO"));
+				Assert.True(run.Until(() => run.Text("rumbo") == "S180"));
+				AppRun.Click(run.Control<Control>("btnmemorizar"));
+				Assert.Equal("180", AppRun.Query("configLite.tsi", "SELECT RUMBO FROM DATOS_USUARIO"));
+			}, "CREATE TRIGGER refuse BEFORE INSERT ON DATOS_USUARIO WHEN NEW.RUMBO = '90' BEGIN SELECT RAISE(ABORT, 'database is locked'); END");
+		}
+
 		// Opciones > Alarmas antena lists AvisosRD.txt; Limpiar empties the table and the file; Cerrar closes.
 		[Fact]
 		public void AntennaAlarmsAreListedClearedAndClosed()
